@@ -172,6 +172,7 @@ namespace ObleTec
             {
                 try
                 {
+                    data.importTable(lblNomeLayer.Text, FileName);
                     gridDati.DataSource = (data.returnTable(lblNomeLayer.Text));
                     int num = int.Parse(gridDati.Rows.Count.ToString());
                     num--;

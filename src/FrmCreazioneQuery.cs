@@ -45,7 +45,7 @@ namespace ObleTec
             InitializeComponent();
            
             this.StartPosition = FormStartPosition.CenterScreen;
-            foreach (ElravanBase.data.Layer layer in ElravanBase.data.LayerManager.Istance.store)
+            foreach (ErthaBase.data.Layer layer in ErthaBase.data.LayerManager.Istance.store)
                 {
                     listLayer.Items.Add(layer.Name);
                 }

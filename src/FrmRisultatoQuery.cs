@@ -133,11 +133,11 @@ namespace ObleTec
         {
             try
             {
-                for (int i = 0; i < ElravanBase.data.LayerManager.Istance.store.Count; i++)
+                for (int i = 0; i < ErthaBase.data.LayerManager.Istance.store.Count; i++)
                 {
-                    for (int j = 0; j < ElravanBase.data.LayerManager.Istance[i].ShapeObjects.Length; j++)
+                    for (int j = 0; j < ErthaBase.data.LayerManager.Istance[i].ShapeObjects.Length; j++)
                     {
-                        ElravanBase.data.LayerManager.Istance.store[i].ShapeObjects[j].Colore = ElravanBase.data.LayerManager.Istance[i].Colore;
+                        ErthaBase.data.LayerManager.Istance.store[i].ShapeObjects[j].Colore = ErthaBase.data.LayerManager.Istance[i].Colore;
                     }
                 }
             }
@@ -199,9 +199,9 @@ namespace ObleTec
 
                 // With duplicate layer names the last match wins. With no match, index stays -1,
                 // the lookup throws and the NoData warning appears.
-                for (int i = 0; i < ElravanBase.data.LayerManager.Istance.store.Count; i++)
+                for (int i = 0; i < ErthaBase.data.LayerManager.Istance.store.Count; i++)
                 {
-                    if (ElravanBase.data.LayerManager.Istance.store[i].Name.Equals(layerSelezionato))
+                    if (ErthaBase.data.LayerManager.Istance.store[i].Name.Equals(layerSelezionato))
                     {
                         index = i;
                     }
@@ -209,7 +209,7 @@ namespace ObleTec
 
                 for (int j = 0; j < indici.Count; j++)
                 {
-                    ElravanBase.data.LayerManager.Istance.store[index].ShapeObjects[(indici[j])].Colore = System.Drawing.Color.Yellow;
+                    ErthaBase.data.LayerManager.Istance.store[index].ShapeObjects[(indici[j])].Colore = System.Drawing.Color.Yellow;
                 }
             }
             catch 

@@ -76,13 +76,13 @@ namespace ObleTec
 		{
             // The culture must be set before InitializeComponent, because resources are applied
             // there. With no matching language, the thread's current UI culture stays.
-            if (Properties.Settings.Default.Language.Contains("it"))
+            if (Convert.ToString(Properties.Settings.Default.Language).Contains("it"))
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("IT");
-            else if (Properties.Settings.Default.Language.Contains("en"))
+            else if (Convert.ToString(Properties.Settings.Default.Language).Contains("en"))
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("EN");
-            else if (Properties.Settings.Default.Language.Contains("es"))
+            else if (Convert.ToString(Properties.Settings.Default.Language).Contains("es"))
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ES");
-            else if (Properties.Settings.Default.Language.Contains("fr"))
+            else if (Convert.ToString(Properties.Settings.Default.Language).Contains("fr"))
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("FR");
 
 

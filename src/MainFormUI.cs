@@ -15,7 +15,6 @@ using System.Globalization;
 using System.Collections;
 using System.Windows.Forms;
 using ObleTec;
-using ObleTec.Database;
 
 using MyShapeLib;
 using System.Xml.Serialization;
@@ -261,6 +260,8 @@ namespace ObleTec
                 gestioneShapeFileOB = new GestioneShapeFileUI(this);
 
             }
+
+            GeometryTextHandler.Registra();
 
             // Lists and extent are rebuilt whenever LayerManager reports a change.
             LayerManager.Istance.onDataChanged += new LayerManager.OnDataChanged(Istance_onDataChanged);

@@ -218,7 +218,7 @@ namespace ObleTec
         private void ScompattaWeb(string dirDestinazione)
         {
             string origine = Application.StartupPath + "\\web.zip";
-            ElravanBase.utility.FileUtility.DecompressToFolder(origine, dirDestinazione,pBar);
+            ErthaBase.utility.FileUtility.DecompressToFolder(origine, dirDestinazione,pBar);
         }
 
         private void mAnnulla_Click(object sender, EventArgs e)

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ErthaBase.data;
+using ObleTec;
+
+/// <summary>
+/// Drives the program's forms as a person would: builds the main form as Main does, answers
+/// the modal dialogs and message boxes it opens, and reaches its private parts by name.
+/// </summary>
+static class Ui
+{
+    const BindingFlags Tutto = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+    /// <summary>Texts of the message boxes answered so far.</summary>
+    public static List<string> Messages = new List<string>();
+
+    static Ui()
+    {
+        // The test host runs from the SDK's folder, which is the program's startup folder here:
+        // the options file and web.zip that ship beside the exe go there too.
+        foreach (string f in new[] { "ertha_config.xml", "web.zip" })
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(Application.StartupPath, f), true);
+    }
+
+    public static MainFormUI Main()
+    {
+        typeof(LayerManager).GetField("onDataChanged", Tutto).SetValue(LayerManager.Istance, null);
+        LayerManager.Istance.store.Clear();
+        foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+        Messages.Clear();
+        MainFormUI main = new MainFormUI();
+        main.Show();
+        Application.DoEvents();
+        return main;
+    }
+
+    public static T Get<T>(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, Tutto);
+            if (f != null) return (T)f.GetValue(o);
+        }
+        throw new MissingFieldException(name);
+    }
+
+    public static object Call(object o, string name, params object[] args)
+    {
+        try
+        {
+            return o.GetType().GetMethod(name, Tutto).Invoke(o, args);
+        }
+        catch (TargetInvocationException e)
+        {
+            throw e.InnerException;
+        }
+    }
+
+    public static void Toolbar(MainFormUI main, string button)
+    {
+        Call(main, "toolBar1_ButtonClick", null, new ToolBarButtonClickEventArgs(Get<ToolBarButton>(main, button)));
+    }
+
+    public static T Find<T>(Control c, string name) where T : Control
+    {
+        return (T)c.Controls.Find(name, true)[0];
+    }
+
+    /// <summary>
+    /// Handles the modal forms that the next action opens: each step in turn gets the topmost
+    /// modal form and returns true once it has dealt with it.
+    /// </summary>
+    public static void Dialogs(params Func<Form, bool>[] steps)
+    {
+        Queue<Func<Form, bool>> coda = new Queue<Func<Form, bool>>(steps);
+        Timer t = new Timer { Interval = 50 };
+        Stopwatch tempo = Stopwatch.StartNew();
+        t.Tick += delegate
+        {
+            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+            if (coda.Count == 0 || tempo.Elapsed.TotalSeconds > 30)
+            {
+                t.Stop();
+                if (coda.Count > 0 && top != null) top.Close();
+                return;
+            }
+            if (top != null && coda.Peek()(top)) coda.Dequeue();
+        };
+        t.Start();
+    }
+
+    public static Func<Form, bool> On<T>(Action<T> act) where T : Form
+    {
+        return f =>
+        {
+            if (!(f is T)) return false;
+            act((T)f);
+            return true;
+        };
+    }
+
+    /// <summary>Answers a message box, keeping its text.</summary>
+    public static Func<Form, bool> Reply(DialogResult r)
+    {
+        return f =>
+        {
+            if (f.GetType().Name != "MessageBoxForm") return false;
+            Messages.Add(Get<string>(f, "msgbox_text"));
+            f.DialogResult = r;
+            return true;
+        };
+    }
+
+    /// <summary>Clicks a button of a dialog once the current step has returned.</summary>
+    public static void Click(Form f, string button)
+    {
+        f.BeginInvoke((Action)(() => Find<Button>(f, button).PerformClick()));
+    }
+
+    /// <summary>Picks a file in a file dialog.</summary>
+    public static Func<Form, bool> PickFile(FileDialog dialog, string file)
+    {
+        return f =>
+        {
+            if (f.GetType().Name != "FileDialogForm") return false;
+            dialog.FileName = file;
+            f.DialogResult = DialogResult.OK;
+            return true;
+        };
+    }
+}
