@@ -19,8 +19,12 @@ static class Ui
     /// <summary>Texts of the message boxes answered so far.</summary>
     public static List<string> Messages = new List<string>();
 
+    /// <summary>Exceptions that escaped an event handler.</summary>
+    public static List<Exception> Errors = new List<Exception>();
+
     static Ui()
     {
+        Application.ThreadException += (s, e) => Errors.Add(e.Exception);
         // The test host runs from the SDK's folder, which is the program's startup folder here:
         // the options file and web.zip that ship beside the exe go there too.
         foreach (string f in new[] { "ertha_config.xml", "web.zip" })
@@ -33,6 +37,7 @@ static class Ui
         LayerManager.Istance.store.Clear();
         foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
         Messages.Clear();
+        if (Errors.Count > 0) throw new Exception("Errore in un gestore di eventi", Errors[0]);
         MainFormUI main = new MainFormUI();
         main.Show();
         Application.DoEvents();
@@ -116,20 +121,47 @@ static class Ui
         };
     }
 
+    /// <summary>Answers every message box with r until the result is disposed.</summary>
+    public static IDisposable ReplyAll(DialogResult r)
+    {
+        Timer t = new Timer { Interval = 50 };
+        Func<Form, bool> reply = Reply(r);
+        t.Tick += delegate
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                if (f.Modal && f.Visible) reply(f);
+        };
+        t.Start();
+        return t;
+    }
+
+    /// <summary>Picks a colour in a colour dialog.</summary>
+    public static Func<Form, bool> PickColor(Func<ColorDialog> dialog, System.Drawing.Color c)
+    {
+        return f =>
+        {
+            if (f.GetType().Name != "DialogForm") return false;
+            dialog().Color = c;
+            f.DialogResult = DialogResult.OK;
+            return true;
+        };
+    }
+
     /// <summary>Clicks a button of a dialog once the current step has returned.</summary>
     public static void Click(Form f, string button)
     {
         f.BeginInvoke((Action)(() => Find<Button>(f, button).PerformClick()));
     }
 
-    /// <summary>Picks a file in a file dialog.</summary>
-    public static Func<Form, bool> PickFile(FileDialog dialog, string file)
+    /// <summary>Types a file name in a file dialog and presses its Open or Save button.</summary>
+    public static Func<Form, bool> PickFile(string file)
     {
         return f =>
         {
-            if (f.GetType().Name != "FileDialogForm") return false;
-            dialog.FileName = file;
-            f.DialogResult = DialogResult.OK;
+            if (f.GetType().Name != "DialogForm" || f.Controls.OfType<ComboBox>().Count() < 2) return false;
+            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            Button ok = f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save");
+            f.BeginInvoke((Action)(() => ok.PerformClick()));
             return true;
         };
     }

@@ -1,0 +1,171 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ErthaBase.data;
+using ObleTec;
+using Xunit;
+
+[Collection("ui")]
+public class MappaTest
+{
+    static Color Pixel(MainFormUI main, double x, double y)
+    {
+        main.Disegna();
+        return ((Bitmap)main.pctbxMappa.Image).GetPixel((int)main.ConvertCoordinateX(x), (int)main.ConvertCoordinateY(y));
+    }
+
+    static bool Rosso(Color c) { return c.R > 200 && c.G < 80 && c.B < 80; }
+
+    static MainFormUI ConQuadrati(out string shp)
+    {
+        MainFormUI main = Ui.Main();
+        shp = Dati.Quadrati(Dati.Cartella());
+        main.gestioneShapeFile.inserisciShape("QUADRATI", shp, Color.Red, 255, 1);
+        return main;
+    }
+
+    [Fact]
+    public void DisegnaPuntiMultipuntiLineeEPoligoniConBuchi()
+    {
+        MainFormUI main = Ui.Main();
+        string dir = Dati.Cartella();
+        string poligono = Dati.Shape(dir, "buco", "polygon", new[] { "10 10 10 40 40 40 40 10 10 10 + 20 20 30 20 30 30 20 30 20 20" }, "-n ID 4 0", new[] { "1" });
+        string linea = Dati.Shape(dir, "linea", "arc", new[] { "50 10 90 10 + 50 30 90 30" }, "-n ID 4 0", new[] { "1" });
+        string punti = Dati.Shape(dir, "punti", "point", new[] { "60 50" }, "-n ID 4 0", new[] { "1" });
+        string multi = Dati.Shape(dir, "multi", "multipoint", new[] { "80 50 85 55" }, "-n ID 4 0", new[] { "1" });
+        foreach (string f in new[] { poligono, linea, punti, multi })
+            main.gestioneShapeFile.inserisciShape(Path.GetFileNameWithoutExtension(f), f, Color.Red, 255, 4);
+
+        Assert.True(Rosso(Pixel(main, 15, 15)));
+        Assert.False(Rosso(Pixel(main, 25, 25)));
+        Assert.True(Rosso(Pixel(main, 70, 10)) && Rosso(Pixel(main, 70, 30)));
+        Assert.False(Rosso(Pixel(main, 70, 20)));
+        Color p = ((Bitmap)main.pctbxMappa.Image).GetPixel((int)main.ConvertCoordinateX(60) + 1, (int)main.ConvertCoordinateY(50) + 1);
+        Assert.True(Rosso(p));
+        Assert.True(Rosso(((Bitmap)main.pctbxMappa.Image).GetPixel((int)main.ConvertCoordinateX(85) + 1, (int)main.ConvertCoordinateY(55) + 1)));
+        main.Dispose();
+    }
+
+    [Fact]
+    public void UnTipoNonSupportatoDaIlSuoMessaggio()
+    {
+        MainFormUI main = Ui.Main();
+        string z = Dati.Shape(Dati.Cartella(), "zeta", "pointz", new[] { "-z 10 10 5" }, "-n ID 4 0", new[] { "1" });
+        using (Ui.ReplyAll(DialogResult.OK))
+        {
+            main.gestioneShapeFile.inserisciShape("ZETA", z, Color.Red, 255, 1);
+            main.Refresh();
+        }
+        Assert.Contains("Primitiva PointZ No Supportata !", Ui.Messages);
+        main.Dispose();
+    }
+
+    [Fact]
+    public void ModificaCambiaColoreTrasparenzaESpessore()
+    {
+        string shp;
+        MainFormUI main = ConQuadrati(out shp);
+        GestioneShapeFileModificaUI modifica = null;
+        Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d =>
+        {
+            d.lstvShapeFile.Items[0].Selected = true;
+            Ui.Click(d, "btnModifica");
+        }), Ui.On<GestioneShapeFileModificaUI>(m =>
+        {
+            modifica = m;
+            m.numTrasparenzaShape.Value = 100;
+            m.numSpessoreShape.Value = 3;
+            Ui.Click(m, "btnColoreShape");
+        }), Ui.PickColor(() => Ui.Get<ColorDialog>(modifica, "colorDialog1"), Color.Blue), Ui.On<GestioneShapeFileModificaUI>(m => Ui.Click(m, "cmdSalva")),
+        Ui.On<GestioneShapeFileUI>(d => Ui.Click(d, "btnChiudi")));
+        Ui.Toolbar(main, "tLayer");
+
+        Layer l = LayerManager.Istance[0];
+        Assert.Equal(new object[] { Color.Blue.ToArgb(), 100, 3 }, new object[] { l.Colore.ToArgb(), l.Trasparenza, l.Spessore });
+        Assert.Equal(Color.Blue.ToArgb(), main.Layers.Items[0].SubItems[4].BackColor.ToArgb());
+        Color c = Pixel(main, 15, 15);
+        Assert.True(c.B > c.R, c.ToString());
+        main.Dispose();
+    }
+
+    [Fact]
+    public void EliminaTogliIlLayerEPulisceLaMappa()
+    {
+        string shp;
+        MainFormUI main = ConQuadrati(out shp);
+        Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d =>
+        {
+            d.lstvShapeFile.Items[0].Selected = true;
+            Ui.Click(d, "btnElimina");
+        }), Ui.Reply(DialogResult.Yes), Ui.On<GestioneShapeFileUI>(d => Ui.Click(d, "btnChiudi")));
+        Ui.Toolbar(main, "tLayer");
+
+        Assert.Equal("Rimuovere la forma QUADRATI Dalla mappa?", Ui.Messages.Single());
+        Assert.Empty(main.Layers.Items);
+        Assert.Equal(new double[] { 0, 0, 0, 0 }, new[] { main.xMin, main.xMax, main.yMin, main.yMax });
+        Bitmap mappa = (Bitmap)main.pctbxMappa.Image;
+        Assert.False(Rosso(mappa.GetPixel(mappa.Width / 2, mappa.Height / 2)));
+        main.Dispose();
+    }
+
+    [Fact]
+    public void LaCasellaNascondeEMostraIlLayer()
+    {
+        string shp;
+        MainFormUI main = ConQuadrati(out shp);
+        main.Layers.Items[0].Checked = false;
+        Assert.False(LayerManager.Istance[0].Checked);
+        Assert.False(Rosso(Pixel(main, 15, 15)));
+        main.Layers.Items[0].Checked = true;
+        Assert.True(Rosso(Pixel(main, 15, 15)));
+        main.Dispose();
+    }
+
+    [Fact]
+    public void SpostaSuESpostaGiuRiordinano()
+    {
+        string shp;
+        MainFormUI main = ConQuadrati(out shp);
+        main.gestioneShapeFile.inserisciShape("SECONDO", shp, Color.Blue, 255, 1);
+        main.Layers.Items[1].Selected = true;
+        Ui.Get<MenuItem>(main, "mnuSpostaSu").PerformClick();
+        Assert.Equal(new[] { "SECONDO", "QUADRATI" }, LayerManager.Istance.Select(l => l.Name));
+        Assert.Equal("SECONDO", main.Layers.Items[0].Text);
+        Assert.True(Pixel(main, 15, 15).R > 200);
+
+        main.Layers.Items[0].Selected = true;
+        Ui.Toolbar(main, "tLayerDown");
+        Assert.Equal(new[] { "QUADRATI", "SECONDO" }, LayerManager.Istance.Select(l => l.Name));
+        Assert.True(Pixel(main, 15, 15).B > 200);
+        main.Dispose();
+    }
+
+    [Fact]
+    public void MoveUpEMoveDownAgliEstremiNonSpostanoNulla()
+    {
+        LayerManager lm = LayerManager.Istance;
+        Ui.Main().Dispose();
+        foreach (string n in new[] { "A", "B", "C" }) lm.store.Add(new Layer(n, n, true, false));
+        lm.MoveUp(1);
+        lm.MoveDown(2);
+        Assert.Equal("ABC", string.Concat(lm.Select(l => l.Name)));
+        lm.MoveUp(3);
+        lm.MoveDown(0);
+        Assert.Equal("CAB", string.Concat(lm.Select(l => l.Name)));
+    }
+
+    [Fact]
+    public void LEstensioneCopreTuttiILayer()
+    {
+        string shp;
+        MainFormUI main = ConQuadrati(out shp);
+        string lontano = Dati.Shape(Dati.Cartella(), "lontano", "point", new[] { "200 90" }, "-n ID 4 0", new[] { "1" });
+        main.gestioneShapeFile.inserisciShape("LONTANO", lontano, Color.Red, 255, 1);
+        Assert.True(main.xMin <= 10 && main.xMax >= 200 && main.yMin <= 10 && main.yMax >= 90);
+        double rapporto = (main.xMax - main.xMin) / (main.yMax - main.yMin);
+        Assert.Equal((double)main.pctbxMappa.Width / main.pctbxMappa.Height, rapporto, 3);
+        main.Dispose();
+    }
+}
