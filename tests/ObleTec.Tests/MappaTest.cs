@@ -53,10 +53,11 @@ public class MappaTest
     {
         MainFormUI main = Ui.Main();
         string z = Dati.Shape(Dati.Cartella(), "zeta", "pointz", new[] { "-z 10 10 5" }, "-n ID 4 0", new[] { "1" });
+        main.Hide();
         using (Ui.ReplyAll(DialogResult.OK))
         {
             main.gestioneShapeFile.inserisciShape("ZETA", z, Color.Red, 255, 1);
-            main.Refresh();
+            main.Disegna();
         }
         Assert.Contains("Primitiva PointZ No Supportata !", Ui.Messages);
         main.Dispose();
