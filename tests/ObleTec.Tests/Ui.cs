@@ -33,6 +33,8 @@ static class Ui
 
     public static MainFormUI Main()
     {
+        foreach (Timer t in timers) t.Stop();
+        timers.Clear();
         typeof(LayerManager).GetField("onDataChanged", Tutto).SetValue(LayerManager.Istance, null);
         LayerManager.Istance.store.Clear();
         foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
@@ -71,6 +73,12 @@ static class Ui
         Call(main, "toolBar1_ButtonClick", null, new ToolBarButtonClickEventArgs(Get<ToolBarButton>(main, button)));
     }
 
+    /// <summary>Clicks the outlook bar button at index.</summary>
+    public static void Outlook(MainFormUI main, int index)
+    {
+        Call(Get<OutlookBar>(main, "outlookBar1"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 20, index * 30 + 15, 0));
+    }
+
     public static T Find<T>(Control c, string name) where T : Control
     {
         return (T)c.Controls.Find(name, true)[0];
@@ -87,17 +95,29 @@ static class Ui
         Stopwatch tempo = Stopwatch.StartNew();
         t.Tick += delegate
         {
-            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-            if (coda.Count == 0 || tempo.Elapsed.TotalSeconds > 30)
+            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && Get<bool>(f, "shown_raised"));
+            if (tempo.Elapsed.TotalSeconds > 20)
             {
                 t.Stop();
-                if (coda.Count > 0 && top != null) top.Close();
                 return;
             }
-            if (top != null && coda.Peek()(top)) coda.Dequeue();
+            if (top == null) return;
+            if (coda.Count > 0)
+            {
+                if (coda.Peek()(top)) coda.Dequeue();
+            }
+            else if (tempo.Elapsed.TotalSeconds > 5)
+            {
+                // A dialog that no step expected: note it and close it, so the test goes on.
+                Messages.Add("inatteso: " + (top.GetType().Name == "MessageBoxForm" ? Get<string>(top, "msgbox_text") : top.Text));
+                top.Close();
+            }
         };
+        timers.Add(t);
         t.Start();
     }
+
+    static List<Timer> timers = new List<Timer>();
 
     public static Func<Form, bool> On<T>(Action<T> act) where T : Form
     {
