@@ -84,7 +84,7 @@ namespace MyShapeLib
                     {
                         string campo;
                         tipi[j] = dbf.GetFieldType(j, out campo);
-                        string tipo = tipi[j] == ShapeLibNative.FTInteger ? "INTEGER" : tipi[j] == ShapeLibNative.FTDouble ? "REAL" : "TEXT";
+                        string tipo = tipi[j] == ShapeLibNative.FTInteger ? "INTEGER" : tipi[j] == ShapeLibNative.FTDouble ? "DOUBLE" : "TEXT";
                         colonne += (j > 0 ? ", " : "") + Quota(campo) + " " + tipo;
                         valori += (j > 0 ? ", " : "") + "@p" + j;
                     }
