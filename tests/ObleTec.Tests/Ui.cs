@@ -37,6 +37,8 @@ static class Ui
         timers.Clear();
         typeof(LayerManager).GetField("onDataChanged", Tutto).SetValue(LayerManager.Istance, null);
         LayerManager.Istance.store.Clear();
+        MainFormUI.fromOB = false;
+        GestioneShapeFileUI.cnStringfromOB = false;
         foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
         Messages.Clear();
         if (Errors.Count > 0) throw new Exception("Errore in un gestore di eventi", Errors[0]);
