@@ -172,7 +172,12 @@ static class Ui
     /// <summary>Clicks a button of a dialog once the current step has returned.</summary>
     public static void Click(Form f, string button)
     {
-        f.BeginInvoke((Action)(() => Find<Button>(f, button).PerformClick()));
+        Click(Find<Button>(f, button));
+    }
+
+    public static void Click(Button b)
+    {
+        b.BeginInvoke((Action)(() => b.PerformClick()));
     }
 
     /// <summary>Types a file name in a file dialog and presses its Open or Save button.</summary>
