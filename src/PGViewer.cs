@@ -121,7 +121,7 @@ namespace ObleTec
                 tabPage1.Text = nomeLayer;
                 lblLayer.Text = nomeLayer.ToUpper();
                 dgvLayer.DataSource = dt;
-                lblNumRecord.Text = dgvLayer.Rows.Count.ToString();
+                lblNumRecord.Text = dt.Rows.Count.ToString();
             }
             else
             {

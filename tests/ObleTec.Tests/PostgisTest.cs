@@ -171,7 +171,7 @@ public class PostgisTest
         Ui.Toolbar(main, "tLayerData");
         Assert.StartsWith("POLYGON((100 200", geometrie[0]);
         Assert.Equal(2, geometrie.Length);
-        Assert.Equal("3", numero);
+        Assert.Equal("2", numero);
 
         Ui.Outlook(main, 1);
         Panel panel8 = Ui.Get<Panel>(main, "panel8");
