@@ -13,13 +13,6 @@ using Xunit;
 [Collection("ui")]
 public class DatiTest
 {
-    static MainFormUI ConQuadrati(string nome = "QUADRATI")
-    {
-        MainFormUI main = Ui.Main();
-        main.gestioneShapeFile.inserisciShape(nome, Dati.Quadrati(Dati.Cartella()), Color.Red, 255, 1);
-        return main;
-    }
-
     static string[] Righe(DataGridView g)
     {
         return g.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
@@ -28,7 +21,7 @@ public class DatiTest
     [Fact]
     public void VisualizzaDatiMostraIRecordEIlLoroNumero()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         Ui.Dialogs(Ui.Reply(DialogResult.OK));
         Ui.Toolbar(main, "tLayerData");
         Assert.Equal("Nessun layer selezionato", Ui.Messages.Single());
@@ -51,7 +44,7 @@ public class DatiTest
     [Fact]
     public void ApplicazioneDbfApreUnaTabellaQualsiasiEIlCostruttore()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         string dbf = Dati.Shape(Dati.Cartella(), "citta", "point", new[] { "1 1", "2 2" }, "-s CITTA 12", new[] { "Roma", "Milano" });
         string[] righe = null;
         bool costruttore = false;
@@ -69,7 +62,7 @@ public class DatiTest
     [Fact]
     public void TabelleMostraLaTabellaConLeRigheSelezionateInGiallo()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         main.Layers.Items[0].Selected = true;
         Ui.Toolbar(main, "tPointer");
         Func<double, int> px = x => (int)main.ConvertCoordinateX(x);

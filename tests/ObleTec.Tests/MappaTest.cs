@@ -18,14 +18,6 @@ public class MappaTest
 
     static bool Rosso(Color c) { return c.R > 200 && c.G < 80 && c.B < 80; }
 
-    static MainFormUI ConQuadrati(out string shp)
-    {
-        MainFormUI main = Ui.Main();
-        shp = Dati.Quadrati(Dati.Cartella());
-        main.gestioneShapeFile.inserisciShape("QUADRATI", shp, Color.Red, 255, 1);
-        return main;
-    }
-
     [Fact]
     public void DisegnaPuntiMultipuntiLineeEPoligoniConBuchi()
     {
@@ -66,8 +58,7 @@ public class MappaTest
     [Fact]
     public void ModificaCambiaColoreTrasparenzaESpessore()
     {
-        string shp;
-        MainFormUI main = ConQuadrati(out shp);
+        MainFormUI main = Ui.ConQuadrati();
         GestioneShapeFileModificaUI modifica = null;
         Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d =>
         {
@@ -94,8 +85,7 @@ public class MappaTest
     [Fact]
     public void EliminaTogliIlLayerEPulisceLaMappa()
     {
-        string shp;
-        MainFormUI main = ConQuadrati(out shp);
+        MainFormUI main = Ui.ConQuadrati();
         Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d =>
         {
             d.lstvShapeFile.Items[0].Selected = true;
@@ -114,8 +104,7 @@ public class MappaTest
     [Fact]
     public void LaCasellaNascondeEMostraIlLayer()
     {
-        string shp;
-        MainFormUI main = ConQuadrati(out shp);
+        MainFormUI main = Ui.ConQuadrati();
         main.Layers.Items[0].Checked = false;
         Assert.False(LayerManager.Istance[0].Checked);
         Assert.False(Rosso(Pixel(main, 15, 15)));
@@ -127,9 +116,8 @@ public class MappaTest
     [Fact]
     public void SpostaSuESpostaGiuRiordinano()
     {
-        string shp;
-        MainFormUI main = ConQuadrati(out shp);
-        main.gestioneShapeFile.inserisciShape("SECONDO", shp, Color.Blue, 255, 1);
+        MainFormUI main = Ui.ConQuadrati();
+        main.gestioneShapeFile.inserisciShape("SECONDO", LayerManager.Istance[0].Filename, Color.Blue, 255, 1);
         main.Layers.Items[1].Selected = true;
         Ui.Get<MenuItem>(main, "mnuSpostaSu").PerformClick();
         Assert.Equal(new[] { "SECONDO", "QUADRATI" }, LayerManager.Istance.Select(l => l.Name));
@@ -160,8 +148,7 @@ public class MappaTest
     [Fact]
     public void LEstensioneCopreTuttiILayer()
     {
-        string shp;
-        MainFormUI main = ConQuadrati(out shp);
+        MainFormUI main = Ui.ConQuadrati();
         string lontano = Dati.Shape(Dati.Cartella(), "lontano", "point", new[] { "200 90" }, "-n ID 4 0", new[] { "1" });
         main.gestioneShapeFile.inserisciShape("LONTANO", lontano, Color.Red, 255, 1);
         Assert.True(main.xMin <= 10 && main.xMax >= 200 && main.yMin <= 10 && main.yMax >= 90);

@@ -31,8 +31,7 @@ public class RicercaTest
     [Fact]
     public void CercaEvidenziaFiltraSalvaERipristina()
     {
-        MainFormUI main = Ui.Main();
-        main.gestioneShapeFile.inserisciShape("CERCA", Dati.Quadrati(Dati.Cartella()), Color.Red, 255, 1);
+        MainFormUI main = Ui.ConQuadrati("CERCA");
         Ui.Dialogs(Ui.On<FrmCreazioneQuery>(q =>
         {
             Ui.Find<ListBox>(q, "listLayer").SelectedItem = "CERCA";
@@ -81,8 +80,7 @@ public class RicercaTest
     [Fact]
     public void UnaRicercaSenzaRisultatiNonEvidenziaNulla()
     {
-        MainFormUI main = Ui.Main();
-        main.gestioneShapeFile.inserisciShape("NESSUNO", Dati.Quadrati(Dati.Cartella()), Color.Red, 255, 1);
+        MainFormUI main = Ui.ConQuadrati("NESSUNO");
         FrmRisultatoQuery r = new FrmRisultatoQuery("NESSUNO", "SELECT * FROM NESSUNO WHERE ", "VALORE > 100");
         r.Show();
         Application.DoEvents();
@@ -95,8 +93,7 @@ public class RicercaTest
     [Fact]
     public void UnaQueryErrataDaIlSuoErrore()
     {
-        MainFormUI main = Ui.Main();
-        main.gestioneShapeFile.inserisciShape("ERRATA", Dati.Quadrati(Dati.Cartella()), Color.Red, 255, 1);
+        MainFormUI main = Ui.ConQuadrati("ERRATA");
         Ui.Dialogs(Ui.On<FrmCreazioneQuery>(q =>
         {
             Ui.Find<ListBox>(q, "listLayer").SelectedItem = "ERRATA";

@@ -10,13 +10,6 @@ using Xunit;
 [Collection("ui")]
 public class StrumentiTest
 {
-    static MainFormUI ConQuadrati()
-    {
-        MainFormUI main = Ui.Main();
-        main.gestioneShapeFile.inserisciShape("QUADRATI", Dati.Quadrati(Dati.Cartella()), Color.Red, 255, 1);
-        return main;
-    }
-
     static void Mouse(MainFormUI main, string evento, MouseButtons b, double x, double y)
     {
         Ui.Call(main, "pctbxMappa_" + evento, main.pctbxMappa, new MouseEventArgs(b, 1, (int)main.ConvertCoordinateX(x), (int)main.ConvertCoordinateY(y), 0));
@@ -32,7 +25,7 @@ public class StrumentiTest
     [Fact]
     public void PanSpostaLaMappa()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         double xMin = main.xMin, yMin = main.yMin;
         Ui.Toolbar(main, "tPan");
         Trascina(main, MouseButtons.Left, 30, 15, 40, 15);
@@ -44,7 +37,7 @@ public class StrumentiTest
     [Fact]
     public void ZoomIngrandisceConUnRiquadroERiduceColDestro()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         Ui.Toolbar(main, "tZoom");
         Trascina(main, MouseButtons.Left, 30, 10, 40, 20);
         Assert.True(main.xMin >= 29 && main.xMax <= 41 || main.yMin >= 9 && main.yMax <= 21);
@@ -57,7 +50,7 @@ public class StrumentiTest
     [Fact]
     public void PuntatoreSelezionaInGialloEIlDestroRipristina()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         Ui.Toolbar(main, "tPointer");
         using (Ui.ReplyAll(DialogResult.OK))
         {
@@ -78,7 +71,7 @@ public class StrumentiTest
     [Fact]
     public void SelezionaLineeColoraDiNero()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         main.Layers.Items[0].Selected = true;
         Ui.Toolbar(main, "tApplicazione");
         Assert.All(LayerManager.Istance[0].ShapeObjects, s => Assert.Equal(Color.Black.ToArgb(), s.Colore.ToArgb()));
@@ -88,7 +81,7 @@ public class StrumentiTest
     [Fact]
     public void StampaMostraLAnteprimaDellaMappa()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         int pagine = 0;
         Ui.Get<System.Drawing.Printing.PrintDocument>(main, "printDocumentImage").PrintPage += (s, e) => pagine++;
         Ui.Dialogs(Ui.On<PrintPreviewDialog>(p => p.BeginInvoke((Action)(() => p.Close()))));
@@ -100,7 +93,7 @@ public class StrumentiTest
     [Fact]
     public void RidimensionareRiadattaLaMappa()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         main.Size = new Size(800, 700);
         Application.DoEvents();
         Assert.Equal(800 - main.Layers.Parent.Parent.Width - 25, main.pctbxMappa.Width);
@@ -111,7 +104,7 @@ public class StrumentiTest
     [Fact]
     public void NuovoSalvaEApriProgetto()
     {
-        MainFormUI main = ConQuadrati();
+        MainFormUI main = Ui.ConQuadrati();
         LayerManager.Istance[0].ShapeDrawing = new ShapeDrawingProperty(Color.FromArgb(255, 10, 20, 30), 120, 3);
         string spv = Path.Combine(Dati.Cartella(), "prova.spv");
         Ui.Dialogs(Ui.PickFile(spv));

@@ -48,6 +48,14 @@ static class Ui
         return main;
     }
 
+    /// <summary>The main form with the three squares of Dati.Quadrati as a red layer.</summary>
+    public static MainFormUI ConQuadrati(string nome = "QUADRATI")
+    {
+        MainFormUI main = Main();
+        main.gestioneShapeFile.inserisciShape(nome, Dati.Quadrati(Dati.Cartella()), System.Drawing.Color.Red, 255, 1);
+        return main;
+    }
+
     public static T Get<T>(object o, string name)
     {
         for (Type t = o.GetType(); t != null; t = t.BaseType)

@@ -232,22 +232,23 @@ namespace ErthaBase.data
                 this.dati = dati;
             }
 
+            private byte[] Byte(int n)
+            {
+                byte[] b = new byte[n];
+                Array.Copy(dati, pos, b, 0, n);
+                pos += n;
+                if (littleEndian != BitConverter.IsLittleEndian) Array.Reverse(b);
+                return b;
+            }
+
             private uint Intero()
             {
-                byte[] b = new byte[4];
-                Array.Copy(dati, pos, b, 0, 4);
-                pos += 4;
-                if (littleEndian != BitConverter.IsLittleEndian) Array.Reverse(b);
-                return BitConverter.ToUInt32(b, 0);
+                return BitConverter.ToUInt32(Byte(4), 0);
             }
 
             private double Reale()
             {
-                byte[] b = new byte[8];
-                Array.Copy(dati, pos, b, 0, 8);
-                pos += 8;
-                if (littleEndian != BitConverter.IsLittleEndian) Array.Reverse(b);
-                return BitConverter.ToDouble(b, 0);
+                return BitConverter.ToDouble(Byte(8), 0);
             }
 
             public void Leggi()
