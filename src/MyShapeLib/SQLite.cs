@@ -151,19 +151,19 @@ namespace MyShapeLib
 
             string destinazione = Path.Combine(cartella, nome);
             ShapeFile shp = new ShapeFile(file);
-            IntPtr dbf = ShapeLibNative.DBFOpen(file, "rb");
+            DBaseTable dbf = new DBaseTable(file, FileAccess.Read);
             IntPtr nuovoShp = ShapeLibNative.SHPCreate(destinazione + ".shp", (int)shp.Type);
-            IntPtr nuovoDbf = dbf == IntPtr.Zero ? IntPtr.Zero : ShapeLibNative.DBFCloneEmpty(dbf, destinazione + ".dbf");
+            IntPtr nuovoDbf = ShapeLibNative.DBFCloneEmpty(dbf.handle, destinazione + ".dbf");
             bool ok = nuovoShp != IntPtr.Zero && nuovoDbf != IntPtr.Zero;
             for (int k = 0; ok && k < record.Count; k++)
             {
                 IntPtr forma = ShapeLibNative.SHPReadObject(shp.handle, record[k]);
                 ok = ShapeLibNative.SHPWriteObject(nuovoShp, -1, forma) >= 0
-                    && ShapeLibNative.DBFWriteTuple(nuovoDbf, k, ShapeLibNative.DBFReadTuple(dbf, record[k])) != 0;
+                    && ShapeLibNative.DBFWriteTuple(nuovoDbf, k, ShapeLibNative.DBFReadTuple(dbf.handle, record[k])) != 0;
                 ShapeLibNative.SHPDestroyObject(forma);
             }
             shp.Close();
-            if (dbf != IntPtr.Zero) ShapeLibNative.DBFClose(dbf);
+            dbf.Close();
             if (nuovoShp != IntPtr.Zero) ShapeLibNative.SHPClose(nuovoShp);
             if (nuovoDbf != IntPtr.Zero) ShapeLibNative.DBFClose(nuovoDbf);
             return ok;

@@ -18,6 +18,18 @@ public class RicercaTest
         return Application.OpenForms.OfType<FrmRisultatoQuery>().Single();
     }
 
+    /// <summary>Picks the layer in the query builder, types the query and presses Cerca.</summary>
+    static Func<Form, bool> Cerca(string layer, string query)
+    {
+        return Ui.On<FrmCreazioneQuery>(q =>
+        {
+            Ui.Find<ListBox>(q, "listLayer").SelectedItem = layer;
+            Ui.Call(q, "listLayer_Click", null, EventArgs.Empty);
+            Ui.Find<TextBox>(q, "txtQuery").Text = query;
+            Ui.Click(q, "btnRichiesta");
+        });
+    }
+
     static Func<Form, bool> Salva(string cartella, string nome)
     {
         return Ui.On<FrmSalvaShape>(s =>
@@ -32,13 +44,7 @@ public class RicercaTest
     public void CercaEvidenziaFiltraSalvaERipristina()
     {
         MainFormUI main = Ui.ConQuadrati("CERCA");
-        Ui.Dialogs(Ui.On<FrmCreazioneQuery>(q =>
-        {
-            Ui.Find<ListBox>(q, "listLayer").SelectedItem = "CERCA";
-            Ui.Call(q, "listLayer_Click", null, EventArgs.Empty);
-            Ui.Find<TextBox>(q, "txtQuery").Text = "VALORE > 15";
-            Ui.Click(q, "btnRichiesta");
-        }));
+        Ui.Dialogs(Cerca("CERCA", "VALORE > 15"));
         Ui.Toolbar(main, "tCostruttoreQuery");
 
         FrmRisultatoQuery r = Risultato();
@@ -94,13 +100,7 @@ public class RicercaTest
     public void UnaQueryErrataDaIlSuoErrore()
     {
         MainFormUI main = Ui.ConQuadrati("ERRATA");
-        Ui.Dialogs(Ui.On<FrmCreazioneQuery>(q =>
-        {
-            Ui.Find<ListBox>(q, "listLayer").SelectedItem = "ERRATA";
-            Ui.Call(q, "listLayer_Click", null, EventArgs.Empty);
-            Ui.Find<TextBox>(q, "txtQuery").Text = "VALORE >";
-            Ui.Click(q, "btnRichiesta");
-        }), Ui.Reply(DialogResult.OK), Ui.On<FrmCreazioneQuery>(q => q.Close()));
+        Ui.Dialogs(Cerca("ERRATA", "VALORE >"), Ui.Reply(DialogResult.OK), Ui.On<FrmCreazioneQuery>(q => q.Close()));
         Ui.Toolbar(main, "tCostruttoreQuery");
         Assert.Equal("Errore nella sintassi della query", Ui.Messages.Single());
         main.Dispose();
