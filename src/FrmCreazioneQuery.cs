@@ -194,7 +194,7 @@ namespace ObleTec
 
         private void btnDiverso_Click(object sender, EventArgs e)
         {
-            txtQuery.Text = txtQuery.Text + "< > ";
+            txtQuery.Text = txtQuery.Text + "<> ";
         }
 
         private void button1_Click(object sender, EventArgs e)

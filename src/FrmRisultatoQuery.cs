@@ -191,7 +191,7 @@ namespace ObleTec
             grdRisultato.Update();
 
             // Counts the query's rows, not the grid rows that were highlighted.
-            lblRowsFound.Text = String.Format(Properties.Resources.TupleTrovateN, datiOttenuti.Rows.Count);
+            lblRowsFound.Text = Properties.Resources.TupleTrovateN + datiOttenuti.Rows.Count;
 
             try
             {

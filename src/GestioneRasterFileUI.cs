@@ -306,6 +306,7 @@ namespace ObleTec
             }
             catch (Exception ex)
             {
+                LayerManager.Istance.FireChanged = true;
                 MessageBox.Show(this,ex.Message);
             }
             this.Cursor = Cursors.Default;

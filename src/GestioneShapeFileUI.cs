@@ -452,7 +452,7 @@ namespace ObleTec
             // 
             // dataGridView1
             // 
-            this.dataGridView1.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.DisplayedCells;
+            this.dataGridView1.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             resources.ApplyResources(this.dataGridView1, "dataGridView1");
             this.dataGridView1.Name = "dataGridView1";
@@ -670,7 +670,7 @@ namespace ObleTec
             {
                 Cursor = Cursors.WaitCursor;
                 // Change notifications are muted while the layer is built and added, then raised
-                // once at the end. On an exception the catch block leaves FireChanged false.
+                // once at the end. On an exception the catch block turns them back on.
                 LayerManager.Istance.FireChanged = false;
 
                 Layer n_Shape = new Layer("PG_"+ cbLayer.Text.ToUpper(), "PostgreSQL", Configurazione.SpessoreShape, Configurazione.TrasparenzaShape, Color.FromArgb(Configurazione.ColoreShape), true, false);
@@ -779,6 +779,7 @@ namespace ObleTec
             }
             catch (Exception ex)
             {
+                LayerManager.Istance.FireChanged = true;
                 MessageBox.Show(this, ex.Message + " " + Properties.Resources.DaQui);
             }
             Cursor = Cursors.Default;
@@ -868,13 +869,14 @@ namespace ObleTec
         
 
 		/// <summary>
-		/// Resets the connection UI and closes an open connection. The connect flag is left as it
-		/// is.
+		/// Resets the connection UI and closes an open connection. The connect flag is cleared, so
+		/// the first Connetti after reopening connects.
 		/// </summary>
 		private void GestioneShapeFileUI_FormClosed(object sender, FormClosedEventArgs e)
 		{
 
             llConnetti.Text = "Connetti";
+            connect = false;
             this.ChangeState(false);
 
 
@@ -980,6 +982,7 @@ namespace ObleTec
             }
             catch (Exception ex)
             {
+                LayerManager.Istance.FireChanged = true;
                 MessageBox.Show(this, ex.Message + " " + Properties.Resources.DaQui);
             }
             Cursor = Cursors.Default;

@@ -1292,13 +1292,22 @@ namespace ObleTec
         /// <summary>
         /// Rebuilds both layer lists from LayerManager and grows the map extent to cover every
         /// vector layer. Raster layers are listed but never widen the extent. The extent is only
-        /// widened, never narrowed, until ControllaMappa resets it to 0.
+        /// widened, never narrowed, until no layers remain and it goes back to 0.
         /// </summary>
         private void Istance_onDataChanged()
         {
 
             lstvShapeFile.Items.Clear();
             lstvShapeFile1.Items.Clear();
+
+            // The padding of the last FixAspectRatio is taken off before the bounds are merged.
+            xMax -= w;
+            xMin += w;
+            yMax -= h;
+            yMin += h;
+            w = h = 0;
+            if (LayerManager.Istance.Count == 0)
+                xMax = xMin = yMax = yMin = 0;
 
             int index = 0;
             foreach (Layer li in LayerManager.Istance)
@@ -1363,11 +1372,9 @@ namespace ObleTec
                         }
                     }
                 }
-                // This runs once per layer inside the loop. Each call first removes the padding
-                // added by the previous one, so only the last call's padding remains.
-                FixAspectRatio();
 
             }
+            FixAspectRatio();
         }
 
 
@@ -2038,6 +2045,9 @@ namespace ObleTec
 
                                     default:
                                         {
+                                            // The layer is unticked before the box shows, so the
+                                            // repaint that closing the box causes skips it.
+                                            li.Checked = false;
                                             MessageBox.Show(ObleTec.Properties.Resources.Primitiva + " " + shape.Type + " " + ObleTec.Properties.Resources.Non + " " + ObleTec.Properties.Resources.Supportata + " !");
                                             done = true;
                                             break;
@@ -2046,8 +2056,8 @@ namespace ObleTec
                                 }
 
                                 // After an unsupported shape type, the rest of that layer is
-                                // skipped, so the message box appears once per layer and not once
-                                // per shape.
+                                // skipped and the layer is unticked, so the message box appears
+                                // once per layer and not once per shape or per repaint.
                                 if (done) break;
                             }
                         }
@@ -2325,7 +2335,7 @@ namespace ObleTec
             {
                 LayerManager.Istance.Clear();
                 Progetto.CaricaProgetto(this, openFileProgetto.FileName);
-                
+                Disegna();
             }
 
             this.Cursor = Cursors.Default;
@@ -2378,6 +2388,9 @@ namespace ObleTec
         {
             PrintPreviewDialog ppd = new PrintPreviewDialog();
             ppd.Document = printDocumentImage;
+            // Mono's preview keeps its own controller in the document; a new one lets each
+            // preview make its page.
+            printDocumentImage.PrintController = new System.Drawing.Printing.StandardPrintController();
             ppd.ShowDialog();
 
         }
@@ -2483,6 +2496,7 @@ namespace ObleTec
             {
                 Util.showWarning(ObleTec.Properties.Resources.NessunLivelloSelezionato);
             }
+            Disegna();
         }
 
         private void CommandSpostaSuShape()
@@ -2497,6 +2511,7 @@ namespace ObleTec
             {
                 Util.showWarning(ObleTec.Properties.Resources.NessunLivelloSelezionato);
             }
+            Disegna();
         }
 
         private void CommandCostruttoreQuery()
@@ -2634,6 +2649,7 @@ namespace ObleTec
             {
                 Util.showWarning(e.Message);
             }
+            Disegna();
         }
 
         private void MainFormUI_Paint(object sender, PaintEventArgs e)
@@ -2727,6 +2743,7 @@ namespace ObleTec
             }
             catch (Exception err)
             {
+                LayerManager.Istance.FireChanged = true;
                 MessageBox.Show(this, err.Message + " " + ObleTec.Properties.Resources.DaQui);
             }
             this.Cursor = Cursors.Default;
@@ -2995,7 +3012,8 @@ namespace ObleTec
 
         /// <summary>
         /// Undoes one check toggle after a double click and clears the flag, so only that single
-        /// toggle is blocked.
+        /// toggle is blocked. Mono ignores NewValue, so the box is also set back once the toggle
+        /// is over.
         /// </summary>
         private void lstvShapeFile_ItemCheck(object sender, ItemCheckEventArgs e)
         {
@@ -3003,6 +3021,7 @@ namespace ObleTec
             {
                 e.NewValue = e.CurrentValue;
                 boolItemCheckBlocking = !boolItemCheckBlocking;
+                BeginInvoke((MethodInvoker)delegate { lstvShapeFile.Items[e.Index].Checked = e.CurrentValue == CheckState.Checked; });
             }
         }
 
@@ -3044,8 +3063,8 @@ namespace ObleTec
         {
             this.Cursor = Cursors.WaitCursor;
 
-            // If setting up the layer throws, the error is shown, but FireChanged is not set back
-            // to true.
+            // If setting up the layer throws, the error is shown and FireChanged is set back to
+            // true.
             try
             {
                 LayerManager.Istance.FireChanged = false;
@@ -3068,6 +3087,7 @@ namespace ObleTec
             }
             catch (Exception err)
             {
+                LayerManager.Istance.FireChanged = true;
                 MessageBox.Show(this, err.Message);
             }
             this.Cursor = Cursors.Default;

@@ -145,7 +145,7 @@ namespace ObleTec
         {
             //durante il cambio scheda tra le tab page visualizzati cambio l'etichetta superiore di Layer
             this.lblLayer.Text = e.TabPage.Text;
-            this.lblNumRecord.Text = numRows.ToString();
+            this.lblNumRecord.Text = ((DataTable)((DataGridView)e.TabPage.Controls[0]).DataSource).Rows.Count.ToString();
         }
 
         private void tabControl1_MouseClick(object sender, MouseEventArgs e)

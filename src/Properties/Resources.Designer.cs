@@ -96,7 +96,7 @@ namespace ObleTec.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to La configurazione è stata salvata in config.xml.
+        ///   Looks up a localized string similar to La configurazione è stata salvata in ertha_config.xml.
         /// </summary>
         internal static string ConfigurazioneSalvata {
             get {
@@ -277,7 +277,7 @@ namespace ObleTec.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No.
+        ///   Looks up a localized string similar to Non.
         /// </summary>
         internal static string Non {
             get {
@@ -515,7 +515,7 @@ namespace ObleTec.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Tuple trovate: {0}.
+        ///   Looks up a localized string similar to Tuple trovate: .
         /// </summary>
         internal static string TupleTrovateN {
             get {

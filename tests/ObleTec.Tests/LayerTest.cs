@@ -47,17 +47,24 @@ public class LayerTest
     }
 
     [Fact]
-    public void UnFileSbagliatoMostraLErroreENonAggiungeNulla()
+    public void UnFileSbagliatoMostraLErroreEPoiLeListeSeguonoILayer()
     {
-        MainFormUI main = Ui.Main();
+        MainFormUI main = Ui.ConQuadrati();
+        main.gestioneShapeFile.inserisciShape("SECONDO", LayerManager.Istance[0].Filename, Color.Blue, 255, 1);
         Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d =>
         {
             Ui.Find<TextBox>(d, "txtFileName").Text = "/nessuno/file.shp";
             Ui.Click(d, "cmdInserisci");
-        }), Ui.Reply(DialogResult.OK), Ui.On<GestioneShapeFileUI>(d => Ui.Click(d, "btnChiudi")));
+        }), Ui.Reply(DialogResult.OK), Ui.On<GestioneShapeFileUI>(d =>
+        {
+            d.lstvShapeFile.Items[0].Selected = true;
+            Ui.Click(d, "btnElimina");
+        }), Ui.Reply(DialogResult.Yes), Ui.On<GestioneShapeFileUI>(d => Ui.Click(d, "btnChiudi")));
         Ui.Toolbar(main, "tLayer");
-        Assert.Contains("/nessuno/file.shp", Ui.Messages.Single());
-        Assert.Equal(0, LayerManager.Istance.Count);
+        Assert.Contains("/nessuno/file.shp", Ui.Messages.First());
+        Assert.Equal(new[] { "SECONDO" }, LayerManager.Istance.Select(l => l.Name));
+        Assert.Equal(new[] { "SECONDO" }, main.Layers.Items.Cast<ListViewItem>().Select(i => i.Text));
+        Assert.Equal(new[] { "SECONDO" }, main.gestioneShapeFile.lstvShapeFile.Items.Cast<ListViewItem>().Select(i => i.Text));
         main.Dispose();
     }
 }
@@ -66,7 +73,7 @@ public class LayerTest
 public class CaricaShapeTest
 {
     [Fact]
-    public void CaricaShapeUsaIValoriDelleOpzioni()
+    public void CaricaShapeUsaIValoriDelleOpzioniEDisegna()
     {
         MainFormUI main = Ui.Main();
         string shp = Dati.Quadrati(Dati.Cartella(), "carica");
@@ -78,6 +85,7 @@ public class CaricaShapeTest
         Assert.Equal(Configurazione.ColoreShape, l.Colore.ToArgb());
         Assert.Equal(Configurazione.TrasparenzaShape, l.Trasparenza);
         Assert.Equal(Configurazione.SpessoreShape, l.Spessore);
+        Assert.Equal(l.Colore.ToArgb(), MappaTest.Visto(main, 15, 15).ToArgb());
         main.Dispose();
     }
 }

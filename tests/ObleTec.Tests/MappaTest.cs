@@ -13,6 +13,12 @@ public class MappaTest
     static Color Pixel(MainFormUI main, double x, double y)
     {
         main.Disegna();
+        return Visto(main, x, y);
+    }
+
+    /// <summary>The map image as the last command left it, without drawing it again.</summary>
+    public static Color Visto(MainFormUI main, double x, double y)
+    {
         return ((Bitmap)main.pctbxMappa.Image).GetPixel((int)main.ConvertCoordinateX(x), (int)main.ConvertCoordinateY(y));
     }
 
@@ -41,17 +47,32 @@ public class MappaTest
     }
 
     [Fact]
-    public void UnTipoNonSupportatoDaIlSuoMessaggio()
+    public void UnTipoNonSupportatoDaIlSuoMessaggioUnaVolta()
     {
-        MainFormUI main = Ui.Main();
+        MainFormUI main = Ui.ConQuadrati();
         string z = Dati.Shape(Dati.Cartella(), "zeta", "pointz", new[] { "-z 10 10 5" }, "-n ID 4 0", new[] { "1" });
-        main.Hide();
-        using (Ui.ReplyAll(DialogResult.OK))
+        int dipinti = 0;
+        main.Paint += (s, e) => dipinti++;
+        Func<Form, bool> rispondi = Ui.Reply(DialogResult.OK);
+        Action rispondiTutti = () =>
         {
-            main.gestioneShapeFile.inserisciShape("ZETA", z, Color.Red, 255, 1);
-            main.Disegna();
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList()) rispondi(f);
+            // A message that comes back comes back at every repaint: hiding the window ends it.
+            if (Ui.Messages.Count > 1) main.Hide();
+        };
+        // A box shown from Paint keeps Mono's queue full, so a Forms timer would not tick there:
+        // the boxes are answered through BeginInvoke from another thread.
+        using (new System.Threading.Timer(_ => { try { main.BeginInvoke(rispondiTutti); } catch (InvalidOperationException) { } }, null, 0, 50))
+        {
+            Ui.Dialogs(Ui.PickFile(z));
+            Ui.Get<MenuItem>(main, "mnuCaricaShape").PerformClick();
+            // The next repaint of the shown window must not bring the message back.
+            int prima = dipinti;
+            main.Invalidate();
+            Ui.Attendi(() => dipinti > prima);
         }
-        Assert.Contains("Primitiva PointZ No Supportata !", Ui.Messages);
+        Assert.Equal(new[] { "Primitiva PointZ Non Supportata !" }, Ui.Messages);
+        Assert.True(Rosso(Visto(main, 15, 15)));
         main.Dispose();
     }
 
@@ -102,6 +123,26 @@ public class MappaTest
     }
 
     [Fact]
+    public void IlDoppioClicApreLeProprietaELasciaLaSpunta()
+    {
+        MainFormUI main = Ui.ConQuadrati();
+        bool aperte = false;
+        Ui.Dialogs(Ui.On<ProprietaShape>(p => { aperte = true; p.Close(); }));
+        // A double click on the row, through the list's own item area as Mono delivers it.
+        Control voci = Ui.Get<Control>(main.Layers, "item_control");
+        Rectangle riga = main.Layers.Items[0].GetBounds(ItemBoundsPortion.Label);
+        MouseEventArgs doppio = new MouseEventArgs(MouseButtons.Left, 2, riga.X + riga.Width / 2, riga.Y + riga.Height / 2, 0);
+        Ui.Call(voci, "OnMouseDown", doppio);
+        Ui.Call(voci, "OnMouseUp", doppio);
+        Ui.Attendi(() => main.Layers.Items[0].Checked && LayerManager.Istance[0].Checked);
+        Assert.True(aperte);
+        Assert.True(main.Layers.Items[0].Checked);
+        Assert.True(LayerManager.Istance[0].Checked);
+        Assert.True(Rosso(Visto(main, 15, 15)));
+        main.Dispose();
+    }
+
+    [Fact]
     public void LaCasellaNascondeEMostraIlLayer()
     {
         MainFormUI main = Ui.ConQuadrati();
@@ -118,16 +159,17 @@ public class MappaTest
     {
         MainFormUI main = Ui.ConQuadrati();
         main.gestioneShapeFile.inserisciShape("SECONDO", LayerManager.Istance[0].Filename, Color.Blue, 255, 1);
+        Assert.True(Pixel(main, 15, 15).B > 200);
         main.Layers.Items[1].Selected = true;
         Ui.Get<MenuItem>(main, "mnuSpostaSu").PerformClick();
         Assert.Equal(new[] { "SECONDO", "QUADRATI" }, LayerManager.Istance.Select(l => l.Name));
         Assert.Equal("SECONDO", main.Layers.Items[0].Text);
-        Assert.True(Pixel(main, 15, 15).R > 200);
+        Assert.True(Visto(main, 15, 15).R > 200);
 
         main.Layers.Items[0].Selected = true;
         Ui.Toolbar(main, "tLayerDown");
         Assert.Equal(new[] { "QUADRATI", "SECONDO" }, LayerManager.Istance.Select(l => l.Name));
-        Assert.True(Pixel(main, 15, 15).B > 200);
+        Assert.True(Visto(main, 15, 15).B > 200);
         main.Dispose();
     }
 
@@ -145,15 +187,29 @@ public class MappaTest
         Assert.Equal("CAB", string.Concat(lm.Select(l => l.Name)));
     }
 
-    [Fact]
-    public void LEstensioneCopreTuttiILayer()
+    /// <summary>Inserts the rectangle x0..x1, y0..y1 as a layer and checks that the map holds
+    /// it and has the map box's aspect ratio.</summary>
+    static void Rettangolo(MainFormUI main, string nome, int x0, int y0, int x1, int y1)
     {
-        MainFormUI main = Ui.ConQuadrati();
-        string lontano = Dati.Shape(Dati.Cartella(), "lontano", "point", new[] { "200 90" }, "-n ID 4 0", new[] { "1" });
-        main.gestioneShapeFile.inserisciShape("LONTANO", lontano, Color.Red, 255, 1);
-        Assert.True(main.xMin <= 10 && main.xMax >= 200 && main.yMin <= 10 && main.yMax >= 90);
+        string forma = string.Format("{0} {1} {0} {3} {2} {3} {2} {1} {0} {1}", x0, y0, x1, y1);
+        main.gestioneShapeFile.inserisciShape(nome, Dati.Shape(Dati.Cartella(), nome, "polygon", new[] { forma }, "-n ID 4 0", new[] { "1" }), Color.Red, 255, 1);
+        Assert.True(main.xMin <= x0 && main.xMax >= x1 && main.yMin <= y0 && main.yMax >= y1, main.xMin + " " + main.xMax + " " + main.yMin + " " + main.yMax);
         double rapporto = (main.xMax - main.xMin) / (main.yMax - main.yMin);
         Assert.Equal((double)main.pctbxMappa.Width / main.pctbxMappa.Height, rapporto, 3);
+    }
+
+    [Fact]
+    public void LEstensioneCopreTuttiILayerEDopoNuovoSoloIlNuovo()
+    {
+        MainFormUI main = Ui.Main();
+        Rettangolo(main, "QA", 100, 100, 200, 200);
+        Rettangolo(main, "QB", 200, 100, 400, 110);
+        Assert.True(main.xMin <= 100 && main.yMax >= 200);
+
+        Ui.Dialogs(Ui.Reply(DialogResult.Yes));
+        Ui.Get<MenuItem>(main, "mnuNuovo").PerformClick();
+        Rettangolo(main, "QC", 1000, 1000, 1100, 1100);
+        Assert.Equal(100, Math.Min(main.xMax - main.xMin, main.yMax - main.yMin), 3);
         main.Dispose();
     }
 }

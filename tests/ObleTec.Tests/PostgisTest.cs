@@ -26,8 +26,6 @@ public class PostgisTest
         Ui.Find<TextBox>(g.panel1, "tbPwd").Text = password ?? Env("PGPASSWORD");
         Ui.Find<TextBox>(g.panel1, "tbDbname").Text = Env("PGDATABASE");
         Ui.Find<Button>(g.panel1, "llConnetti").PerformClick();
-        // After the dialog is closed, its first press only resets the connection state.
-        if (password == null && g.conn.State != ConnectionState.Open) Ui.Find<Button>(g.panel1, "llConnetti").PerformClick();
     }
 
     static void Disegna(GestioneShapeFileUI g, string tabella)
@@ -71,19 +69,36 @@ public class PostgisTest
     }
 
     [Fact]
+    public void ConnettiDopoLaRiaperturaConnetteAlPrimoColpo()
+    {
+        MainFormUI main = ConPoligoni();
+        ConnectionState stato = ConnectionState.Closed;
+        Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d =>
+        {
+            Connetti(d);
+            stato = d.conn.State;
+            d.Close();
+        }));
+        Ui.Toolbar(main, "tLayer");
+        Assert.Equal(ConnectionState.Open, stato);
+        main.Dispose();
+    }
+
+    [Fact]
     public void IlBoxDelleQueryMostraLeRigheEPulisci()
     {
         MainFormUI main = Ui.Main();
-        string[] righe = null, geometrie = null;
+        string[] righe = null, colonne = null, geometrie = null;
         string testo = null;
         object dopo = 1;
         Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d =>
         {
             Connetti(d);
             DataGridView grid = Ui.Find<DataGridView>(d, "dataGridView1");
-            Ui.Find<RichTextBox>(d, "rtbTextQuery").Text = "SELECT nome FROM punti ORDER BY gid";
+            Ui.Find<RichTextBox>(d, "rtbTextQuery").Text = "SELECT nome, valore FROM punti ORDER BY gid";
             Ui.Find<Button>(d, "btnQuery").PerformClick();
-            righe = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
+            colonne = grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray();
+            righe = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + " " + r.Cells[1].Value).ToArray();
             d.cbLayer.SelectedItem = "punti";
             Ui.Find<CheckBox>(d, "chbLayersQuery").Checked = true;
             testo = Ui.Find<RichTextBox>(d, "rtbTextQuery").Text;
@@ -94,7 +109,8 @@ public class PostgisTest
             d.Close();
         }));
         Ui.Toolbar(main, "tLayer");
-        Assert.Equal(new[] { "alfa", "beta" }, righe);
+        Assert.Equal(new[] { "nome", "valore" }, colonne);
+        Assert.Equal(new[] { "alfa 1", "beta 2" }, righe);
         Assert.Equal("SELECT AsText(the_geom) AS Layer FROM punti", testo);
         Assert.Contains("POINT(110 210)", geometrie);
         Assert.Null(dopo);
@@ -176,13 +192,16 @@ public class PostgisTest
         Ui.Outlook(main, 1);
         Panel panel8 = Ui.Get<Panel>(main, "panel8");
         Assert.True(main.Controls.Contains(panel8));
-        Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d => { Connetti(d); Disegna(d, "punti"); }));
+        Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d => { Connetti(d); Disegna(d, "linee"); }));
         Ui.Toolbar(main, "tLayer");
         main.Layers.Items[1].Selected = true;
         Ui.Outlook(main, 1);
         TabControl schede = main.elaborazionePostgis.tabControl1;
-        Assert.Equal(new[] { "POLIGONI", "PUNTI" }, schede.TabPages.Cast<TabPage>().Select(t => t.Text));
-        Assert.Equal(2, ((DataTable)((DataGridView)schede.TabPages[1].Controls[0]).DataSource).Rows.Count);
+        Assert.Equal(new[] { "POLIGONI", "LINEE" }, schede.TabPages.Cast<TabPage>().Select(t => t.Text));
+        schede.SelectedIndex = 1;
+        Assert.Equal("1", main.elaborazionePostgis.lblNumRecord.Text);
+        schede.SelectedIndex = 0;
+        Assert.Equal("2", main.elaborazionePostgis.lblNumRecord.Text);
         main.Dispose();
     }
 }

@@ -84,6 +84,29 @@ public class RicercaTest
     }
 
     [Fact]
+    public void IlTastoDiversoScriveUnaQueryCheSiVerificaESiCerca()
+    {
+        MainFormUI main = Ui.ConQuadrati("DIVERSO");
+        Ui.Dialogs(Ui.On<FrmCreazioneQuery>(q =>
+        {
+            Ui.Find<ListBox>(q, "listLayer").SelectedItem = "DIVERSO";
+            Ui.Call(q, "listLayer_Click", null, EventArgs.Empty);
+            TextBox testo = Ui.Find<TextBox>(q, "txtQuery");
+            testo.Text = "VALORE ";
+            Ui.Find<Button>(q, "btnDiverso").PerformClick();
+            testo.Text += "15";
+            Ui.Click(q, "btnVerifica");
+        }), Ui.Reply(DialogResult.OK), Ui.On<FrmCreazioneQuery>(q => Ui.Click(q, "btnRichiesta")));
+        Ui.Toolbar(main, "tCostruttoreQuery");
+
+        Assert.Equal("Sintassi della query corretta", Ui.Messages.Single());
+        FrmRisultatoQuery r = Risultato();
+        Assert.Equal("Tuple trovate: 2", Ui.Find<Label>(r, "lblRowsFound").Text);
+        Assert.Equal(new[] { true, false, true }, r.grdRisultato.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow).Select(x => x.DefaultCellStyle.BackColor == Color.Yellow));
+        main.Dispose();
+    }
+
+    [Fact]
     public void UnaRicercaSenzaRisultatiNonEvidenziaNulla()
     {
         MainFormUI main = Ui.ConQuadrati("NESSUNO");

@@ -63,7 +63,7 @@ public class StrumentiAppTest
             }), Ui.PickColor(() => Ui.Get<ColorDialog>(opzioni, "colorDialog1"), Color.Blue),
             Ui.On<ConfigurazioneUI>(o => Ui.Click(o.Controls.OfType<Button>().First(b => b.Text == "Salva"))), Ui.Reply(DialogResult.OK));
             Ui.Outlook(main, 3);
-            Assert.Equal("La configurazione è stata salvata in config.xml", Ui.Messages.Single());
+            Assert.Equal("La configurazione è stata salvata in ertha_config.xml", Ui.Messages.Single());
 
             ConfigurationXML letta = SerializationUtility.DeSerializeFromFile<ConfigurationXML>(Path.Combine(Application.StartupPath, "ertha_config.xml"));
             Assert.Equal(new[] { Color.Blue.ToArgb(), 128, 3 }, new[] { letta.colore_shape, letta.trasparenza_shape, letta.spessore_shape });

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -79,14 +82,29 @@ public class StrumentiTest
     }
 
     [Fact]
-    public void StampaMostraLAnteprimaDellaMappa()
+    public void OgniAnteprimaDiStampaMostraLaPaginaDellaMappa()
     {
         MainFormUI main = Ui.ConQuadrati();
-        int pagine = 0;
-        Ui.Get<System.Drawing.Printing.PrintDocument>(main, "printDocumentImage").PrintPage += (s, e) => pagine++;
-        Ui.Dialogs(Ui.On<PrintPreviewDialog>(p => p.BeginInvoke((Action)(() => p.Close()))));
-        Ui.Get<MenuItem>(main, "mnuStampa").PerformClick();
-        Assert.Equal(1, pagine);
+        int finite = 0;
+        Ui.Get<PrintDocument>(main, "printDocumentImage").EndPrint += (s, e) => finite++;
+        List<int> pagine = new List<int>();
+        foreach (Action stampa in new Action[] { () => Ui.Get<MenuItem>(main, "mnuStampa").PerformClick(), () => Ui.Toolbar(main, "tPrint") })
+        {
+            int prima = finite;
+            Stopwatch tempo = Stopwatch.StartNew();
+            // The preview makes its page when it first paints: it is closed once the document
+            // has been printed, or after 15 seconds.
+            Ui.Dialogs(f =>
+            {
+                if (!(f is PrintPreviewDialog) || finite == prima && tempo.Elapsed.TotalSeconds < 15) return false;
+                PreviewPageInfo[] fatte = Ui.Get<PreviewPageInfo[]>(((PrintPreviewDialog)f).PrintPreviewControl, "page_infos");
+                pagine.Add(fatte == null ? 0 : fatte.Length);
+                f.BeginInvoke((Action)(() => f.Close()));
+                return true;
+            });
+            stampa();
+        }
+        Assert.Equal(new[] { 1, 1 }, pagine);
         main.Dispose();
     }
 
@@ -120,6 +138,7 @@ public class StrumentiTest
         Ui.Toolbar(main, "tOpen");
         Layer l = LayerManager.Istance.Single();
         Assert.Equal(new object[] { "QUADRATI", Color.FromArgb(10, 20, 30).ToArgb(), 120, 3 }, new object[] { l.Name, l.Colore.ToArgb(), l.Trasparenza, l.Spessore });
+        Assert.NotEqual(main.pctbxMappa.BackColor.ToArgb(), MappaTest.Visto(main, 15, 15).ToArgb());
         main.Dispose();
     }
 }

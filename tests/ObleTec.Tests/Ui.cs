@@ -56,6 +56,13 @@ static class Ui
         return main;
     }
 
+    /// <summary>Processes events until fatto holds, for at most 10 seconds.</summary>
+    public static void Attendi(Func<bool> fatto)
+    {
+        Stopwatch tempo = Stopwatch.StartNew();
+        while (!fatto() && tempo.Elapsed.TotalSeconds < 10) Application.DoEvents();
+    }
+
     public static T Get<T>(object o, string name)
     {
         for (Type t = o.GetType(); t != null; t = t.BaseType)
