@@ -22,7 +22,6 @@ namespace ObleTec
         public string cnString;
         public bool first;
 
-        private int numRows;
 
         /// <summary>
         /// Accepts a plain or double-quoted identifier, optionally schema-qualified with one dot:
@@ -130,8 +129,6 @@ namespace ObleTec
                 DataGridView table = new DataGridView();
                 table.DataSource = dt;
                 table.Dock = DockStyle.Fill;
-
-                numRows = dt.Rows.Count;
 
                 ntp.Controls.Add(table);
                 tabControl1.TabPages.Add(ntp);

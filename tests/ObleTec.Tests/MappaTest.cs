@@ -56,7 +56,7 @@ public class MappaTest
         Func<Form, bool> rispondi = Ui.Reply(DialogResult.OK);
         Action rispondiTutti = () =>
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList()) rispondi(f);
+            Ui.ReplyOpen(rispondi);
             // A message that comes back comes back at every repaint: hiding the window ends it.
             if (Ui.Messages.Count > 1) main.Hide();
         };

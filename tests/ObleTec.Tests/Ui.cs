@@ -163,13 +163,16 @@ static class Ui
     {
         Timer t = new Timer { Interval = 50 };
         Func<Form, bool> reply = Reply(r);
-        t.Tick += delegate
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                if (f.Modal && f.Visible) reply(f);
-        };
+        t.Tick += delegate { ReplyOpen(reply); };
         t.Start();
         return t;
+    }
+
+    /// <summary>Gives every shown modal form to reply.</summary>
+    public static void ReplyOpen(Func<Form, bool> reply)
+    {
+        foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            if (f.Modal && f.Visible) reply(f);
     }
 
     /// <summary>Picks a colour in a colour dialog.</summary>
