@@ -733,9 +733,10 @@ namespace ObleTec
                 n_Shape.LoadfromPG(true, conn,cbLayer.Text , listaWKBGeom, shapeType, shapeDimension);
                 LayerManager.Istance.Add(n_Shape);
 
-                // A bound of exactly 0 counts as unset and is replaced outright rather than
-                // compared. With xMax 0 and a layer xMax of -5, the result is -5, not 0.
-                if (mainForm.xMax == 0d)
+                // Only the empty map, with all four bounds 0, counts as unset and takes the layer's
+                // bounds outright; otherwise a bound of 0 is compared as any other.
+                bool vuota = mainForm.xMax == 0d && mainForm.xMin == 0d && mainForm.yMax == 0d && mainForm.yMin == 0d;
+                if (vuota)
                 {
                     mainForm.xMax = n_Shape.XMax;
                 }
@@ -743,7 +744,7 @@ namespace ObleTec
                 {
                     mainForm.xMax = n_Shape.XMax;
                 }
-                if (mainForm.yMax == 0d)
+                if (vuota)
                 {
                     mainForm.yMax = n_Shape.YMax;
                 }
@@ -751,7 +752,7 @@ namespace ObleTec
                 {
                     mainForm.yMax = n_Shape.YMax;
                 }
-                if (mainForm.xMin == 0d)
+                if (vuota)
                 {
                     mainForm.xMin = n_Shape.XMin;
                 }
@@ -759,7 +760,7 @@ namespace ObleTec
                 {
                     mainForm.xMin = n_Shape.XMin;
                 }
-                if (mainForm.yMin == 0d)
+                if (vuota)
                 {
                     mainForm.yMin = n_Shape.YMin;
                 }

@@ -1320,10 +1320,10 @@ namespace ObleTec
 
                 if (!li.isRaster)
                 {
-                    // An extent value of exactly 0 counts as "not yet set", so the first layer's
-                    // bound is taken as it is. The same rule applies to the other three bounds
-                    // below.
-                    if (xMax == 0)
+                    // Only the empty map, with all four values 0, counts as "not yet set", so the
+                    // first layer's bounds are taken as they are; a bound of 0 is merged as any other.
+                    bool vuota = xMax == 0 && xMin == 0 && yMax == 0 && yMin == 0;
+                    if (vuota)
                     {
                         xMax = li.XMax;
                     }
@@ -1335,7 +1335,7 @@ namespace ObleTec
                             xMax = li.XMax;
                         }
                     }
-                    if (yMax == 0)
+                    if (vuota)
                     {
                         yMax = li.YMax;
                     }
@@ -1347,7 +1347,7 @@ namespace ObleTec
                             yMax = li.YMax;
                         }
                     }
-                    if (xMin == 0)
+                    if (vuota)
                     {
                         xMin = li.XMin;
                     }
@@ -1359,7 +1359,7 @@ namespace ObleTec
                             xMin = li.XMin;
                         }
                     }
-                    if (yMin == 0)
+                    if (vuota)
                     {
                         yMin = li.YMin;
                     }
@@ -2518,7 +2518,8 @@ namespace ObleTec
         {
             //lstvShapeFile è il Listview che contiene la lista degli shape caricati.Il controllo va effettuato per verificare la presenza di tali shape
             if (lstvShapeFile.Items.Count > 0)
-                new FrmCreazioneQuery(gestioneShapeFileOB.cnString);
+                // The connection is picked as for Visualizza dati: Sorgenti Dati's or Gestione layer's.
+                new FrmCreazioneQuery(GestioneShapeFileUI.cnStringfromOB ? gestioneShapeFileOB.cnString : gestioneShapeFile.cnString);
             else
                 Util.showWarning(ObleTec.Properties.Resources.NessunLivelloCaricato + ".");
         }
@@ -3096,9 +3097,9 @@ namespace ObleTec
         //Ridefinizione dell'evento MouseDown
         private void pctbxMappa_MouseDown(object sender, MouseEventArgs e)
         {
-            // All four extent values must be non-zero. Otherwise no tool starts, which is the
-            // state after an empty map is reset.
-            if (xMax != 0 && xMin != 0 && yMax != 0 && yMin != 0)
+            // No tool starts on the empty map, whose four extent values are all 0 after it is
+            // reset. A map with layers may have a bound of exactly 0.
+            if (xMax != 0 || xMin != 0 || yMax != 0 || yMin != 0)
             {
                 if (e.Button == MouseButtons.Left)
                 {

@@ -212,4 +212,15 @@ public class MappaTest
         Assert.Equal(100, Math.Min(main.xMax - main.xMin, main.yMax - main.yMin), 3);
         main.Dispose();
     }
+
+    [Fact]
+    public void UnLimiteDiZeroSiUnisceComeGliAltri()
+    {
+        MainFormUI main = Ui.Main();
+        Rettangolo(main, "INTERNO", 10, 10, 90, 90);
+        Rettangolo(main, "DA_ZERO", 0, 0, 100, 100);
+        Rettangolo(main, "ANCORA_INTERNO", 10, 10, 90, 90);
+        Assert.True(main.xMin <= 0 && main.yMin <= 0 && main.xMax >= 100 && main.yMax >= 100, main.xMin + " " + main.yMin);
+        main.Dispose();
+    }
 }

@@ -134,6 +134,25 @@ public class PostgisTest
         main.Dispose();
     }
 
+    /// <summary>Picks PG_POLIGONI in the query builder and gives the fields it lists.</summary>
+    static string[] Campi(FrmCreazioneQuery q)
+    {
+        Ui.Find<ListBox>(q, "listLayer").SelectedItem = "PG_POLIGONI";
+        Ui.Call(q, "listLayer_Click", null, EventArgs.Empty);
+        return Ui.Find<ListBox>(q, "listFields").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+    }
+
+    [Fact]
+    public void IlCostruttoreDiQueryElencaICampiDiUnLayerDaGestioneLayer()
+    {
+        MainFormUI main = ConPoligoni();
+        string[] campi = null;
+        Ui.Dialogs(Ui.On<FrmCreazioneQuery>(q => { campi = Campi(q); q.Close(); }));
+        Ui.Toolbar(main, "tCostruttoreQuery");
+        Assert.Equal(new[] { "gid", "nome", "valore", "the_geom" }, campi);
+        main.Dispose();
+    }
+
     [Fact]
     public void SorgentiDatiRestaApertoEGuidaIlCostruttoreDiQuery()
     {
@@ -149,9 +168,7 @@ public class PostgisTest
         string[] campi = null, valori = null;
         Ui.Dialogs(Ui.On<FrmCreazioneQuery>(q =>
         {
-            Ui.Find<ListBox>(q, "listLayer").SelectedItem = "PG_POLIGONI";
-            Ui.Call(q, "listLayer_Click", null, EventArgs.Empty);
-            campi = Ui.Find<ListBox>(q, "listFields").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+            campi = Campi(q);
             Ui.Find<ListBox>(q, "listFields").SelectedItem = "valore";
             Ui.Call(q, "listFields_Click", null, EventArgs.Empty);
             valori = Ui.Find<ListBox>(q, "listValues").Items.Cast<object>().Select(o => o.ToString()).ToArray();

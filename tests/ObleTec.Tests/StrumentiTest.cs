@@ -26,9 +26,12 @@ public class StrumentiTest
     }
 
     [Fact]
-    public void PanSpostaLaMappa()
+    public void PanSpostaLaMappaAncheConUnLimiteDiZero()
     {
-        MainFormUI main = Ui.ConQuadrati();
+        MainFormUI main = Ui.Main();
+        string dir = Dati.Cartella();
+        main.gestioneShapeFile.inserisciShape("ZERO", Dati.Shape(dir, "zero", "polygon", new[] { "0 10 0 20 90 20 90 10 0 10" }, "-n ID 4 0", new[] { "1" }), Color.Red, 255, 1);
+        Assert.Equal(0, main.xMin);
         double xMin = main.xMin, yMin = main.yMin;
         Ui.Toolbar(main, "tPan");
         Trascina(main, MouseButtons.Left, 30, 15, 40, 15);
