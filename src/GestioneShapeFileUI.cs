@@ -735,7 +735,7 @@ namespace ObleTec
 
                 // Only the empty map, with all four bounds 0, counts as unset and takes the layer's
                 // bounds outright; otherwise a bound of 0 is compared as any other.
-                bool vuota = mainForm.xMax == 0d && mainForm.xMin == 0d && mainForm.yMax == 0d && mainForm.yMin == 0d;
+                bool vuota = mainForm.MappaVuota;
                 if (vuota)
                 {
                     mainForm.xMax = n_Shape.XMax;

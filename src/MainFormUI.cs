@@ -45,6 +45,8 @@ namespace ObleTec
         public double xMax = 0;
         public double yMin = 0;
         public double yMax = 0;
+        /// <summary>The empty map: all four extent values are 0, as after the last layer is removed.</summary>
+        public bool MappaVuota { get { return xMax == 0 && xMin == 0 && yMax == 0 && yMin == 0; } }
         private double h = 0;
         private double w = 0;
         private int xZoom = -1;
@@ -1322,7 +1324,7 @@ namespace ObleTec
                 {
                     // Only the empty map, with all four values 0, counts as "not yet set", so the
                     // first layer's bounds are taken as they are; a bound of 0 is merged as any other.
-                    bool vuota = xMax == 0 && xMin == 0 && yMax == 0 && yMin == 0;
+                    bool vuota = MappaVuota;
                     if (vuota)
                     {
                         xMax = li.XMax;
@@ -3099,7 +3101,7 @@ namespace ObleTec
         {
             // No tool starts on the empty map, whose four extent values are all 0 after it is
             // reset. A map with layers may have a bound of exactly 0.
-            if (xMax != 0 || xMin != 0 || yMax != 0 || yMin != 0)
+            if (!MappaVuota)
             {
                 if (e.Button == MouseButtons.Left)
                 {

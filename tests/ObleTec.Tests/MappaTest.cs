@@ -189,7 +189,7 @@ public class MappaTest
 
     /// <summary>Inserts the rectangle x0..x1, y0..y1 as a layer and checks that the map holds
     /// it and has the map box's aspect ratio.</summary>
-    static void Rettangolo(MainFormUI main, string nome, int x0, int y0, int x1, int y1)
+    public static void Rettangolo(MainFormUI main, string nome, int x0, int y0, int x1, int y1)
     {
         string forma = string.Format("{0} {1} {0} {3} {2} {3} {2} {1} {0} {1}", x0, y0, x1, y1);
         main.gestioneShapeFile.inserisciShape(nome, Dati.Shape(Dati.Cartella(), nome, "polygon", new[] { forma }, "-n ID 4 0", new[] { "1" }), Color.Red, 255, 1);

@@ -29,8 +29,7 @@ public class StrumentiTest
     public void PanSpostaLaMappaAncheConUnLimiteDiZero()
     {
         MainFormUI main = Ui.Main();
-        string dir = Dati.Cartella();
-        main.gestioneShapeFile.inserisciShape("ZERO", Dati.Shape(dir, "zero", "polygon", new[] { "0 10 0 20 90 20 90 10 0 10" }, "-n ID 4 0", new[] { "1" }), Color.Red, 255, 1);
+        MappaTest.Rettangolo(main, "ZERO", 0, 10, 90, 20);
         Assert.Equal(0, main.xMin);
         double xMin = main.xMin, yMin = main.yMin;
         Ui.Toolbar(main, "tPan");
