@@ -122,6 +122,7 @@ namespace ObleTec
             // ShowDialog blocks until the viewer is closed, so the table is loaded and shown
             // modally.
             viewer.ShowDialog();
+            viewer.Dispose();
         }
 
         private DBFViewer(string nomeLayer, string nomeFile)

@@ -110,7 +110,7 @@ namespace ObleTec
                             num = int.Parse(cmbNumValori.SelectedItem.ToString());
 
                             massimo -= minimo;
-                            intervallo = massimo / num - 2;
+                            intervallo = massimo / (num - 1);
                             minimo += intervallo;
 
                             for (int j = 0; j < (num - 2); j++)
@@ -128,7 +128,7 @@ namespace ObleTec
                             numDouble = double.Parse(cmbNumValori.SelectedItem.ToString());
 
                             massimoDouble -= minimoDouble;
-                            intervalloDouble = (massimoDouble / numDouble) - 2;
+                            intervalloDouble = massimoDouble / (numDouble - 1);
                             minimoDouble += intervalloDouble;
 
                             for (int j = 0; j < (numDouble - 2); j++)
@@ -155,12 +155,18 @@ namespace ObleTec
         private void esegui_query_pg(String sql)
         {
             var conn = new NpgsqlConnection(stringa_connect);
-            conn.Open();
+            try
+            {
+                conn.Open();
 
-            var dataadapter = new NpgsqlDataAdapter(sql, conn);
-            ds.Reset();
-            dataadapter.Fill(ds);
-            conn.Close();
+                var dataadapter = new NpgsqlDataAdapter(sql, conn);
+                ds.Reset();
+                dataadapter.Fill(ds);
+            }
+            finally
+            {
+                conn.Close();
+            }
         }
 
         #endregion
@@ -247,6 +253,7 @@ namespace ObleTec
             {
                 txtQuery.Clear();
                 listFields.Items.Clear();
+                vecchioLayer = "";
                 layerSelezionato = listLayer.SelectedItem.ToString();
                 String layer;
 
@@ -282,12 +289,16 @@ namespace ObleTec
                 }
 
             }
+            catch (NpgsqlException ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
             catch { }
         }
 
         private void listFields_Click(object sender, EventArgs e)
         {
-            if (!listFields.SelectedItem.ToString().Equals(vecchioLayer))
+            if (listFields.SelectedItem != null && !listFields.SelectedItem.ToString().Equals(vecchioLayer))
                 calcolaValori();
         }
         private void cmbNumValori_SelectionChangeCommitted(object sender, EventArgs e)

@@ -103,23 +103,28 @@ namespace ObleTec
 
             this.query = select + where;
             Npgsql.NpgsqlConnection dbConnection = new global::Npgsql.NpgsqlConnection(connessione);
-            dbConnection.Open();
-            Npgsql.NpgsqlDataAdapter DataAdapter = new global::Npgsql.NpgsqlDataAdapter(query, dbConnection);
-            //INVIO LA QUERY PER OTTENERE IL DATASET DI QUELLA SELEZIONE
-            DataSet dsRisultatoQuery = new DataSet();
-            dsRisultatoQuery.Reset();
-            DataAdapter.Fill(dsRisultatoQuery);
+            try
+            {
+                dbConnection.Open();
+                Npgsql.NpgsqlDataAdapter DataAdapter = new global::Npgsql.NpgsqlDataAdapter(query, dbConnection);
+                //INVIO LA QUERY PER OTTENERE IL DATASET DI QUELLA SELEZIONE
+                DataSet dsRisultatoQuery = new DataSet();
+                dsRisultatoQuery.Reset();
+                DataAdapter.Fill(dsRisultatoQuery);
 
-            datiOttenuti = dsRisultatoQuery.Tables[0];
+                datiOttenuti = dsRisultatoQuery.Tables[0];
 
-            //INVIO LA QUERY PER OTTENERE IL DATASET PER LA VISUALIZZAZIONE NEL GRIDVIEW
-            DataAdapter = new global::Npgsql.NpgsqlDataAdapter(select + " 1=1", dbConnection);
-            // select + " 1=1" returns every row, so select is expected to end with WHERE. ds is
-            // reset so that this table sits at index 0.
-            ds.Reset();
-            DataAdapter.Fill(ds);
-
-            dbConnection.Close();
+                //INVIO LA QUERY PER OTTENERE IL DATASET PER LA VISUALIZZAZIONE NEL GRIDVIEW
+                DataAdapter = new global::Npgsql.NpgsqlDataAdapter(select + " 1=1", dbConnection);
+                // select + " 1=1" returns every row, so select is expected to end with WHERE. ds is
+                // reset so that this table sits at index 0.
+                ds.Reset();
+                DataAdapter.Fill(ds);
+            }
+            finally
+            {
+                dbConnection.Close();
+            }
 
             this.StartPosition = System.Windows.Forms.FormStartPosition.WindowsDefaultBounds;
             ripristinaColoreLayer();
@@ -161,7 +166,7 @@ namespace ObleTec
 
                 // rowCntOut is not reset, so each search resumes at the last matched row instead
                 // of the top.
-                for (; rowCntOut <= grdRisultato.Rows.Count; rowCntOut++)
+                for (; rowCntOut < grdRisultato.Rows.Count && !grdRisultato.Rows[rowCntOut].IsNewRow; rowCntOut++)
                 {
                     for (int i = 0; i < datiOttenuti.Columns.Count; i++)
                     {
@@ -227,7 +232,8 @@ namespace ObleTec
         {
             grdRisultato.DataSource = datiOttenuti;
             grdRisultato.DefaultCellStyle.BackColor = System.Drawing.Color.Yellow;
-            grdRisultato.Rows[grdRisultato.Rows.Count - 1].DefaultCellStyle.BackColor = System.Drawing.Color.White;
+            if (grdRisultato.NewRowIndex >= 0)
+                grdRisultato.Rows[grdRisultato.NewRowIndex].DefaultCellStyle.BackColor = System.Drawing.Color.White;
             grdRisultato.Update();
         }
 

@@ -204,6 +204,7 @@ namespace ObleTec
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Gestione Raster";
             this.Load += new System.EventHandler(this.GestioneRasterFileUI_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.GestioneRasterFileUI_FormClosed);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);
@@ -232,8 +233,13 @@ namespace ObleTec
             InitializeComponent();
             pulisciForm();
             // The list view is rebuilt on every change raised by the shared LayerManager, not only
-            // on changes made from this form.
+            // on changes made from this form, until the form is closed.
             LayerManager.Istance.onDataChanged += new LayerManager.OnDataChanged(Istance_onDataChanged);
+        }
+
+        private void GestioneRasterFileUI_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            LayerManager.Istance.onDataChanged -= new LayerManager.OnDataChanged(Istance_onDataChanged);
         }
 
         private void pulisciForm()

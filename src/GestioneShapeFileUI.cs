@@ -708,11 +708,12 @@ namespace ObleTec
 
                     while (reader.Read())
                     {
-                        // Every column of each row is cast to byte[], which holds because the
-                        // query selects exactly one EWKB column. A NULL geometry fails this cast.
+                        // Every column of each row is taken as byte[], which holds because the
+                        // query selects exactly one EWKB column. A NULL geometry is added as null,
+                        // so each row keeps its place.
                         for (int i = 0; i < reader.FieldCount; i++)
                         {
-                            listaWKBGeom.Add((byte[])reader[i]);
+                            listaWKBGeom.Add(reader[i] as byte[]);
                         }
 
                     }
@@ -723,10 +724,16 @@ namespace ObleTec
                 int shapeDimension;
                 using (NpgsqlDataReader reader = cmdg.ExecuteReader())
                 {
-                    // Only the first row's coordinate dimension is read and applied to the whole
-                    // layer, so the table is assumed to hold a single dimension.
-                    reader.Read();
-                    shapeDimension = Convert.ToInt16(reader[0]);
+                    // Only the first coordinate dimension that is not NULL is read and applied to
+                    // the whole layer, so the table is assumed to hold a single dimension. A table
+                    // with no geometry counts as 2D.
+                    shapeDimension = 2;
+                    while (reader.Read())
+                    {
+                        if (reader.IsDBNull(0)) continue;
+                        shapeDimension = Convert.ToInt16(reader[0]);
+                        break;
+                    }
 
                 }
 

@@ -78,6 +78,7 @@ namespace ObleTec
         private int count = 0;
         private System.Drawing.Printing.PrintDocument printDocumentImage;
         private ArrayList selId = new ArrayList();
+        private string selLayer;
 
 
         private ToolBar toolBarMenu;
@@ -1504,6 +1505,7 @@ namespace ObleTec
         {
 
             string filename = "";
+            string tabella = "";
             TabPage p;
 
             ControlTabella ct = new ControlTabella();
@@ -1525,6 +1527,7 @@ namespace ObleTec
                     string otherFile = filename.Substring(0, filename.Length - 3) + "dbf";
                     if (File.Exists(otherFile))
                     {
+                        tabella = otherFile;
                         lblNomeLayer.Text = name;
                         lblDatiLayer.Text = filename;
 
@@ -1539,12 +1542,13 @@ namespace ObleTec
                 }
             }
 
-            if (filename != "")
+            if (tabella != "")
             {
+                LoadingBox loadingBox = new LoadingBox();
+                DBaseTable dbf = null;
                 try
                 {
-                    LoadingBox loadingBox = new LoadingBox();
-                    DBaseTable dbf = new DBaseTable(filename, FileAccess.Read);
+                    dbf = new DBaseTable(tabella, FileAccess.Read);
                     ct.listTabella.Items.Clear();
                     ct.listTabella.Columns.Clear();
                     lblNumeroRecord.Text = dbf.NumRecord.ToString();
@@ -1574,8 +1578,10 @@ namespace ObleTec
                         loadingBox.Inc();
 
                         // This is a linear search of selId for every record. The cost grows with
-                        // the record count times the selection size.
-                        if (selId != null)
+                        // the record count times the selection size. selId holds the shapes of
+                        // the layer selected last, so only that layer's table, named in
+                        // lblNomeLayer, shows them.
+                        if (selId != null && lblNomeLayer.Text == selLayer)
                         {
                             for (int k = 0; k < selId.Count; k++)
                             {
@@ -1587,12 +1593,15 @@ namespace ObleTec
 
                         }
                     }
-                    dbf.Close();
-                    loadingBox.Close();
                 }
                 catch (Exception e)
                 {
                     MessageBox.Show(e.Message);
+                }
+                finally
+                {
+                    if (dbf != null) dbf.Close();
+                    loadingBox.Close();
                 }
                 this.Cursor = Cursors.Default;
             }
@@ -1872,7 +1881,7 @@ namespace ObleTec
                                             // of two pixels' worth of map units is tested against
                                             // the visible area instead. Its Y is shifted down by
                                             // the same amount.
-                                            RectangleF rpt = new RectangleF((float)px, (float)py - 2 * largHeight, 2 * largWidth, 2 * largHeight);
+                                            RectangleF rpt = new RectangleF((float)px, (float)py - 2 / largHeight, 2 / largWidth, 2 / largHeight);
                                             // Shapes whose bounding box misses the area being
                                             // redrawn are skipped. This keeps partial redraws,
                                             // such as the pan strips, cheap.
@@ -2056,6 +2065,10 @@ namespace ObleTec
                                         }
 
                                 }
+
+                                locob.Dispose();
+                                locoP.Dispose();
+                                locop.Dispose();
 
                                 // After an unsupported shape type, the rest of that layer is
                                 // skipped and the layer is unticked, so the message box appears
@@ -2243,7 +2256,8 @@ namespace ObleTec
         /// </summary>
         private void printDocumentImage_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            e.Graphics.DrawImage(pctbxMappa.Image, 10, 10);
+            if (pctbxMappa.Image != null)
+                e.Graphics.DrawImage(pctbxMappa.Image, 10, 10);
         }
 
         /// <summary>
@@ -2254,6 +2268,8 @@ namespace ObleTec
         {
             // The picture box is emptied first, so it does not show the old bitmap while the map
             // is redrawn at the new size.
+            if (pctbxMappa.Image != null)
+                pctbxMappa.Image.Dispose();
             pctbxMappa.Image = null;
 
             int largWSC;
@@ -3211,7 +3227,10 @@ namespace ObleTec
                 // drawn straight onto the screen.
                 pctbxMappa.Invalidate(new Rectangle(lastX, lastY, lastW + 1, lastH + 1));
                 pctbxMappa.Update();
-                pctbxMappa.CreateGraphics().DrawRectangle(new Pen(new HatchBrush(HatchStyle.Percent50, Color.White)), rectCornerX, rectCornerY, rectLargX, rectAltY);
+                using (Graphics g = pctbxMappa.CreateGraphics())
+                using (HatchBrush tratteggio = new HatchBrush(HatchStyle.Percent50, Color.White))
+                using (Pen bordo = new Pen(tratteggio))
+                    g.DrawRectangle(bordo, rectCornerX, rectCornerY, rectLargX, rectAltY);
                 lastX = rectCornerX;
                 lastY = rectCornerY;
                 lastW = rectLargX;
@@ -3263,7 +3282,10 @@ namespace ObleTec
                 }
                 pctbxMappa.Invalidate(new Rectangle(lastX, lastY, lastW + 1, lastH + 1));
                 pctbxMappa.Update();
-                pctbxMappa.CreateGraphics().DrawRectangle(new Pen(new HatchBrush(HatchStyle.Percent50, Color.White)), rectCornerX, rectCornerY, rectLargX, rectAltY);
+                using (Graphics g = pctbxMappa.CreateGraphics())
+                using (HatchBrush tratteggio = new HatchBrush(HatchStyle.Percent50, Color.White))
+                using (Pen bordo = new Pen(tratteggio))
+                    g.DrawRectangle(bordo, rectCornerX, rectCornerY, rectLargX, rectAltY);
                 lastX = rectCornerX;
                 lastY = rectCornerY;
                 lastW = rectLargX;
@@ -3411,6 +3433,10 @@ namespace ObleTec
                                 layer = l;
                             }
                         }
+                        // A selection in another layer replaces the one kept in selId.
+                        if (layers[layer].Name != selLayer)
+                            selId.Clear();
+                        selLayer = layers[layer].Name;
                         if (!layers[layer].isRaster)
                         {
                             for (int i = 0; i < layers[layer].shapeobjects.Length; i++)
@@ -3548,6 +3574,8 @@ namespace ObleTec
                         xMax = dXMax;
                         yMax = dYMax;
                         yMin = dYMin;
+                        // The padding of the old extent does not apply to the new one.
+                        w = h = 0;
 
 
 

@@ -63,6 +63,7 @@ namespace ObleTec
         {
             PGViewer mapInfo = new PGViewer(nomeLayer, cnString,true);
             mapInfo.ShowDialog();
+            mapInfo.Dispose();
         }
 
         private void PGViewer_Load(object sender, EventArgs e)
@@ -79,7 +80,7 @@ namespace ObleTec
             DataSet ds = new DataSet();
             DataTable dt = new DataTable();                     
                         
-            NpgsqlConnection cn;
+            NpgsqlConnection cn = null;
             NpgsqlDataAdapter da;
             string query;
             
@@ -104,13 +105,16 @@ namespace ObleTec
                 da.Fill(ds);                
                 // The single select fills one table, at index 0.
                 dt = ds.Tables[0];                
-                cn.Close(); //chiudo la connessione
             }
             catch (System.Exception e)
             {
                 //intercetta l'eccezione
                 MessageBox.Show(e.ToString(), "Errore",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if (cn != null) cn.Close(); //chiudo la connessione
             }
 
             //al primo caricamento rimango nella scheda uno (la scheda uno è il tac control)

@@ -128,9 +128,10 @@ namespace ObleTec
             //trova i vari campi del record del file shape specificato
             if (this.fileShape != "")
             {
+                DBaseTable dbt = null;
                 try
                 {
-                    DBaseTable dbt = new DBaseTable(this.fileShape, System.IO.FileAccess.Read);
+                    dbt = new DBaseTable(this.fileShape, System.IO.FileAccess.Read);
                     this.Cursor = Cursors.WaitCursor;
 
                     // Fields are added in table order, so the SelectedIndex of cBoxCampoRecord
@@ -164,12 +165,14 @@ namespace ObleTec
                         tabLabelColor.BackColor = Color.Black;
                         tabLabelSize.Value = 7;
                     }
-
-                    dbt.Close();
                 }
                 catch (System.Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                }
+                finally
+                {
+                    if (dbt != null) dbt.Close();
                 }
                 this.Cursor = Cursors.Default;
             }
@@ -256,9 +259,10 @@ namespace ObleTec
                 //valutazione indice di raggruppamento relativo al campo 'cBoxCampoRecord'
                 if (this.fileShape != "")
                 {
+                    DBaseTable dbt = null;
                     try
                     {
-                        DBaseTable dbt = new DBaseTable(this.fileShape, System.IO.FileAccess.Read);
+                        dbt = new DBaseTable(this.fileShape, System.IO.FileAccess.Read);
                         this.Cursor = Cursors.WaitCursor;
 
                         // One value is read per record, indexed by record number.
@@ -271,12 +275,19 @@ namespace ObleTec
                                 (double)dbt.ReadDoubleAttribute(i, indice);
 
                         }
-
-                        dbt.Close();
                     }
                     catch (System.Exception ex)
                     {
+                        // No ranges are built from a table that was not read to the end, and
+                        // Crea has to be pressed again.
                         MessageBox.Show(ex.Message);
+                        this.bCreaPushed = false;
+                        this.Cursor = Cursors.Default;
+                        return;
+                    }
+                    finally
+                    {
+                        if (dbt != null) dbt.Close();
                     }
 
                     if (subItemsUnSorted != null)
@@ -435,10 +446,11 @@ namespace ObleTec
                 {
                     layer.label.LabelValues[i] = dbt.ReadStringAttribute(i, fieldIndex);
                 }
+                dbt.Close();
 
                 // The font is rebuilt on every confirmation using the size from tabLabelSize as a
                 // whole number.
-                layer.label.labelFont = new Font("TimesNewRoman", (int)tabLabelSize.Value, FontStyle.Regular);
+                layer.label.labelFont = new Font("Times New Roman", (int)tabLabelSize.Value, FontStyle.Regular);
                 layer.label.labelColor = tabLabelColor.BackColor;
                 layer.label.isVisible = tabLabelCheck.Checked ? true : false;
                 

@@ -98,6 +98,8 @@ public class DatiTest
         string[] esempio = null, completa = null;
         Ui.Dialogs(Ui.On<FrmCreazioneQuery>(q =>
         {
+            // A click on the empty field list does nothing.
+            Ui.Call(q, "listFields_Click", null, EventArgs.Empty);
             Ui.Find<ListBox>(q, "listLayer").SelectedItem = "VALORI";
             Ui.Call(q, "listLayer_Click", null, EventArgs.Empty);
             Ui.Find<ListBox>(q, "listFields").SelectedItem = "VALORE";
@@ -121,10 +123,30 @@ public class DatiTest
         }), Ui.Reply(DialogResult.OK), Ui.On<FrmCreazioneQuery>(q => q.Close()));
         Ui.Toolbar(main, "tCostruttoreQuery");
 
-        Assert.Equal("5", esempio.First());
-        Assert.Equal("30", esempio.Last());
+        Assert.Equal(new[] { "5", "11", "17", "23", "30" }, esempio);
         Assert.Equal(new[] { "5", "15", "30" }, completa);
         Assert.Equal(new[] { "Sintassi della query corretta", "Sintassi della query non corretta", "Richiesta testo" }, Ui.Messages);
+        main.Dispose();
+    }
+
+    [Fact]
+    public void IValoriDiEsempioDiUnCampoDecimaleSonoAPassiUguali()
+    {
+        MainFormUI main = Ui.Main();
+        string decimali = Dati.Shape(Dati.Cartella(), "decimali", "point", new[] { "1 1", "2 2", "3 3" }, "-n MISURA 8 2", new[] { "0.1", "0.5", "0.9" });
+        main.gestioneShapeFile.inserisciShape("DECIMALI", decimali, Color.Red, 255, 1);
+        string[] esempio = null;
+        Ui.Dialogs(Ui.On<FrmCreazioneQuery>(q =>
+        {
+            Ui.Find<ListBox>(q, "listLayer").SelectedItem = "DECIMALI";
+            Ui.Call(q, "listLayer_Click", null, EventArgs.Empty);
+            Ui.Find<ListBox>(q, "listFields").SelectedItem = "MISURA";
+            Ui.Call(q, "listFields_Click", null, EventArgs.Empty);
+            esempio = Ui.Find<ListBox>(q, "listValues").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+            q.Close();
+        }));
+        Ui.Toolbar(main, "tCostruttoreQuery");
+        Assert.Equal(new[] { "0.1", "0.3", "0.5", "0.7", "0.9" }, esempio);
         main.Dispose();
     }
 }

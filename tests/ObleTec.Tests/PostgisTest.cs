@@ -62,7 +62,7 @@ public class PostgisTest
             d.Close();
         }));
         Ui.Toolbar(main, "tLayer");
-        Assert.Equal(new[] { "linee", "poligoni", "punti" }, tabelle);
+        Assert.Equal(new[] { "linee", "nulli", "poligoni", "punti" }, tabelle);
         Assert.Equal("Closed Connetti Connetti False", stato);
         Assert.Contains("password", Ui.Messages.Single());
         main.Dispose();
@@ -131,6 +131,19 @@ public class PostgisTest
         Assert.Equal(Color.FromArgb(Configurazione.ColoreShape).ToArgb(), pixel(105, 205).ToArgb());
         Assert.NotEqual(Color.FromArgb(Configurazione.ColoreShape).ToArgb(), pixel(115, 215).ToArgb());
         Assert.Equal("Layer non selezionato", Ui.Messages.Single());
+        main.Dispose();
+    }
+
+    [Fact]
+    public void UnaGeometriaNullaNonFermaIlCaricamento()
+    {
+        MainFormUI main = Ui.Main();
+        Ui.Dialogs(Ui.On<GestioneShapeFileUI>(d => { Connetti(d); d.cbLayer.SelectedItem = "nulli"; Ui.Click(d, "btnDrawMap"); }));
+        Ui.Toolbar(main, "tLayer");
+        Assert.Empty(Ui.Messages);
+        Layer nulli = LayerManager.Istance.Single();
+        Assert.Equal(new[] { MyShapeLib.ShapeType.Null, MyShapeLib.ShapeType.Point }, nulli.ShapeObjects.Select(s => s.Type).ToArray());
+        Assert.Equal(new[] { 120.0, 120.0, 230.0, 230.0 }, new[] { nulli.XMin, nulli.XMax, nulli.YMin, nulli.YMax });
         main.Dispose();
     }
 

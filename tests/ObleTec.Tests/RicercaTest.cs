@@ -120,6 +120,18 @@ public class RicercaTest
     }
 
     [Fact]
+    public void UnaRicercaInAltroOrdineContaTutteLeTuple()
+    {
+        MainFormUI main = Ui.ConQuadrati("ORDINE");
+        Ui.Dialogs(Cerca("ORDINE", "VALORE > 10 ORDER BY VALORE DESC"));
+        Ui.Toolbar(main, "tCostruttoreQuery");
+        FrmRisultatoQuery r = Risultato();
+        Assert.Equal("Tuple trovate: 2", Ui.Find<Label>(r, "lblRowsFound").Text);
+        Assert.Empty(Ui.Errors);
+        main.Dispose();
+    }
+
+    [Fact]
     public void UnaQueryErrataDaIlSuoErrore()
     {
         MainFormUI main = Ui.ConQuadrati("ERRATA");

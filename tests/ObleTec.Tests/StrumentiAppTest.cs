@@ -166,6 +166,13 @@ public class StrumentiAppTest
         Color c = ((Bitmap)main.pctbxMappa.Image).GetPixel((int)main.ConvertCoordinateX(35), (int)main.ConvertCoordinateY(25));
         Assert.True(c.B > 200 && c.R < 50, c.ToString());
 
+        // A raster layer has no table: Tabelle opens none and shows no error.
+        Ui.Messages.Clear();
+        main.Layers.Items[1].Selected = true;
+        using (Ui.ReplyAll(DialogResult.OK)) Ui.Outlook(main, 1);
+        Assert.Empty(Ui.Messages);
+        Assert.Empty(Ui.Get<TabControl>(main, "tabControl2").TabPages);
+
         Ui.Dialogs(Ui.On<GestioneRasterFileUI>(r =>
         {
             Ui.Find<ListView>(r, "lstvShapeFile").Items[1].Selected = true;
@@ -173,6 +180,8 @@ public class StrumentiAppTest
         }), Ui.Reply(DialogResult.Yes), Ui.On<GestioneRasterFileUI>(r => r.Close()));
         Ui.Toolbar(main, "tLayerRaster");
         Assert.Equal(new[] { "BASE" }, LayerManager.Istance.Select(l => l.Name));
+        // A closed dialog no longer follows the layers.
+        Assert.DoesNotContain(Ui.Get<LayerManager.OnDataChanged>(LayerManager.Istance, "onDataChanged").GetInvocationList(), d => d.Target is GestioneRasterFileUI);
         main.Dispose();
     }
 

@@ -46,6 +46,8 @@ public class StrumentiTest
         Ui.Toolbar(main, "tZoom");
         Trascina(main, MouseButtons.Left, 30, 10, 40, 20);
         Assert.True(main.xMin >= 29 && main.xMax <= 41 || main.yMin >= 9 && main.yMax <= 21);
+        // The whole box stays in view, whatever padding the earlier extent had.
+        Assert.True(main.xMin <= 30.5 && main.xMax >= 39.5 && main.yMin <= 10.5 && main.yMax >= 19.5, main.xMin + " " + main.xMax + " " + main.yMin + " " + main.yMax);
         double larghezza = main.xMax - main.xMin;
         Mouse(main, "MouseUp", MouseButtons.Right, 35, 15);
         Assert.Equal(larghezza * 1.5, main.xMax - main.xMin, 3);

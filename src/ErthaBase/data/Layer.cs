@@ -201,15 +201,23 @@ namespace ErthaBase.data
                 tipo += 10;
 
             ShapeObject[] forme = new ShapeObject[ewkb.Count];
+            bool primo = true;
             for (int i = 0; i < forme.Length; i++)
             {
+                // A NULL geometry becomes a Null shape, which is not drawn and has no extent.
+                if (ewkb[i] == null)
+                {
+                    forme[i] = new ShapeObject(ShapeType.Null, new int[0], new double[0], new double[0]);
+                    continue;
+                }
                 LettoreEwkb lettore = new LettoreEwkb(ewkb[i]);
                 lettore.Leggi();
                 forme[i] = new ShapeObject(tipo, lettore.parti.ToArray(), lettore.x.ToArray(), lettore.y.ToArray());
-                if (i == 0 || forme[i].XMin < XMin) XMin = forme[i].XMin;
-                if (i == 0 || forme[i].XMax > XMax) XMax = forme[i].XMax;
-                if (i == 0 || forme[i].YMin < YMin) YMin = forme[i].YMin;
-                if (i == 0 || forme[i].YMax > YMax) YMax = forme[i].YMax;
+                if (primo || forme[i].XMin < XMin) XMin = forme[i].XMin;
+                if (primo || forme[i].XMax > XMax) XMax = forme[i].XMax;
+                if (primo || forme[i].YMin < YMin) YMin = forme[i].YMin;
+                if (primo || forme[i].YMax > YMax) YMax = forme[i].YMax;
+                primo = false;
             }
             Imposta(forme);
         }
